@@ -1,0 +1,1239 @@
+using System;
+using System.Collections.Generic;
+using System.Text;
+
+namespace BririTro
+{
+    public class CRallaNiaEditor
+    {
+        private string currentFileName;
+        private int appHeight;
+        private int appWidth;
+        private int appTop;
+        private int appLeft;
+        private int mruListCount;
+
+        private System.Xml.Serialization.XmlSerializer xmlSer;
+
+        public CRallaNiaEditor()
+        {
+            currentFileName = "";
+            appHeight = 0;
+            appWidth = 0;
+            appTop = 0;
+            appLeft = 0;
+            mruListCount = 20;
+            xmlSer = new System.Xml.Serialization.XmlSerializer(typeof(TAL));
+        }
+
+        #region Properties
+
+        public string CurrentFileName
+        {
+            get { return currentFileName; }
+            set { currentFileName = value; }
+        }
+
+        public int AppHeight
+        {
+            get { return appHeight; }
+            set { appHeight = value; }
+        }
+
+        public int AppWidth
+        {
+            get { return appWidth; }
+            set { appWidth = value; }
+        }
+
+        public int AppTop
+        {
+            get { return appTop; }
+            set { appTop = value; }
+        }
+
+        public int AppLeft
+        {
+            get { return appLeft; }
+            set { appLeft = value; }
+        }
+
+        public int MRUListCount
+        {
+            get { return mruListCount; }
+            set { mruListCount = value; }
+        }
+
+        #endregion Properties
+
+        #region Functions
+
+        // Find TAL version on first line of file.
+        private int FindTALVersion(string line)
+        {
+            // Returns 1 for a line without the marker, the parsed version for 2 and up, and 0 for
+            // a missing or unparsable number or a version below 2. Callers treat 1 to 4 as
+            // readable. Example: "TAL Version: 004" gives 4.
+            bool BoolExp = true;
+            int result = 0;
+            try
+            {
+                if (line.Contains("TAL Version:") == BoolExp)
+                {
+                    char[] delimiter = { ':' };
+                    string[] sourceInfo = line.Split(delimiter);
+                    // Split on ':' puts the number in the second part, and TryParse accepts the
+                    // leading space. A line without a second part throws, which is logged, and 0
+                    // is returned.
+                    int.TryParse(sourceInfo[1], out result);
+                    if (result < 2)
+                        result = 0;
+                }
+                else
+                    result = 1;
+            }
+            catch (System.Exception excpt)
+            {
+                Logger.log.Error("FindTALVersion exception is : " + excpt.Message);
+            }
+            return (result);
+        }
+
+        /// <summary>
+        /// Returns the lowest value above selPortValue that no grid row uses in column 7. The
+        /// recursion restarts the scan after each clash. Example: if ports 5001 and 5002 are taken,
+        /// then InsertPortValue(grid, 5000) returns 5003. Each clash adds one recursion level.
+        /// </summary>
+        private int InsertPortValue(System.Windows.Forms.DataGridView gridViewAppList, int selPortValue)
+        {
+            int result = selPortValue + 1;
+            try
+            {
+                // Rows.Count - 1 skips the placeholder new row at the bottom of the grid.
+                for (int row = 0; row < gridViewAppList.Rows.Count - 1; row++)
+                {
+                    if (gridViewAppList.Rows[row].Cells[7].Value != null)
+                    {
+                        int portNo = 0;
+                        int.TryParse(gridViewAppList.Rows[row].Cells[7].Value.ToString(), out portNo);
+                        if (portNo == result)
+                        {
+                            result = InsertPortValue(gridViewAppList, result);
+                            break;
+                        }
+                    }
+                }
+                return (result);
+            }
+            catch (System.Exception excpt)
+            {
+                Logger.log.Error("InsertPortValue exception is : " + excpt.Message);
+            }
+            return (result);
+        }
+
+        private bool LoadXMLFile(System.Windows.Forms.DataGridView gridViewAppList, string fileName)
+        {
+            TALApplication appData;
+            int Row;
+            TAL fileData;
+            int talVersionNo;
+            TALApplication[] talApplications;
+            System.Xml.XmlReader reader = null;
+            fileData = null;
+            talApplications = null;
+            appData = null;
+            bool retVal = false;
+
+            try
+            {
+                int intVal = 0;
+                Row = 0;
+
+                reader = System.Xml.XmlReader.Create(fileName);
+                fileData = (TAL)xmlSer.Deserialize(reader);
+
+                if (fileData != null)
+                {
+                    talVersionNo = 0;
+                    int.TryParse(fileData.VERSION, out talVersionNo);
+                    // Versions below 2 become 0, so this range in practice accepts only 2, 3 and
+                    // 4, the same as the text loader.
+                    if (talVersionNo < 2)
+                        talVersionNo = 0;
+                    if (talVersionNo >= 1 && talVersionNo <= 4)
+                    {
+                        talApplications = fileData.Application;
+                        for (int i = 0; i < talApplications.Length; i++)
+                        {
+                            appData = talApplications[i];
+                            retVal = true;
+                            // Row follows the added rows only because the grid is cleared before
+                            // this method is called, so the new rows start at index 0.
+                            gridViewAppList.Rows.Add();
+                            gridViewAppList.Rows[Row].Cells[0].Value = appData.AppName;
+                            gridViewAppList.Rows[Row].Cells[1].Value = appData.FileName;
+                            gridViewAppList.Rows[Row].Cells[2].Value = appData.Protocol;
+                            gridViewAppList.Rows[Row].Cells[3].Value = appData.ReStartCount;
+                            // Files store flags as "Y". Any other value, including a missing one,
+                            // reads as false or "Errors Only".
+                            if (appData.NoLimit == "Y")
+                                gridViewAppList.Rows[Row].Cells[4].Value = true;
+                            else
+                                gridViewAppList.Rows[Row].Cells[4].Value = false;
+                            if (appData.LogOutput == "Y")
+                                gridViewAppList.Rows[Row].Cells[5].Value = "All events";
+                            else
+                                gridViewAppList.Rows[Row].Cells[5].Value = "Errors Only";
+                            if (appData.AppendToFile == "Y")
+                                gridViewAppList.Rows[Row].Cells[6].Value = true;
+                            else
+                                gridViewAppList.Rows[Row].Cells[6].Value = false;
+                            if (appData.Port != null)
+                            {
+                                if (int.TryParse(appData.Port, out intVal) == false)
+                                    gridViewAppList.Rows[Row].Cells[7].Value = null;
+                                else
+                                    gridViewAppList.Rows[Row].Cells[7].Value = intVal;
+                            }
+                            if (appData.P1 != null)
+                            {
+                                // "(null)" is the text-format marker for an empty parameter,
+                                // written by TalFileSave. It is shown as an empty cell.
+                                if (appData.P1 == "(null)")
+                                    gridViewAppList.Rows[Row].Cells[8].Value = "";
+                                else
+                                    gridViewAppList.Rows[Row].Cells[8].Value = appData.P1;
+                            }
+                            if (appData.P2 != null)
+                            {
+                                if (appData.P2 == "(null)")
+                                    gridViewAppList.Rows[Row].Cells[9].Value = "";
+                                else
+                                    gridViewAppList.Rows[Row].Cells[9].Value = appData.P2;
+                            }
+                            if (appData.P3 != null)
+                            {
+                                if (appData.P3 == "(null)")
+                                    gridViewAppList.Rows[Row].Cells[10].Value = "";
+                                else
+                                    gridViewAppList.Rows[Row].Cells[10].Value = appData.P3;
+                            }
+                            if (appData.P4 != null)
+                            {
+                                if (appData.P4 == "(null)")
+                                    gridViewAppList.Rows[Row].Cells[11].Value = "";
+                                else
+                                    gridViewAppList.Rows[Row].Cells[11].Value = appData.P4;
+                            }
+                            if (appData.P5 != null)
+                            {
+                                if (appData.P5 == "(null)")
+                                    gridViewAppList.Rows[Row].Cells[12].Value = "";
+                                else
+                                    gridViewAppList.Rows[Row].Cells[12].Value = appData.P5;
+                            }
+                            if (appData.P6 != null)
+                            {
+                                if (appData.P6 == "(null)")
+                                    gridViewAppList.Rows[Row].Cells[13].Value = "";
+                                else
+                                    gridViewAppList.Rows[Row].Cells[13].Value = appData.P6;
+                            }
+                            if (appData.P7 != null)
+                            {
+                                if (appData.P7 == "(null)")
+                                    gridViewAppList.Rows[Row].Cells[14].Value = "";
+                                else
+                                    gridViewAppList.Rows[Row].Cells[14].Value = appData.P7;
+                            }
+                            if (appData.P8 != null)
+                            {
+                                if (appData.P8 == "(null)")
+                                    gridViewAppList.Rows[Row].Cells[15].Value = "";
+                                else
+                                    gridViewAppList.Rows[Row].Cells[15].Value = appData.P8;
+                            }
+                            if (appData.P9 != null)
+                            {
+                                if (appData.P9 == "(null)")
+                                    gridViewAppList.Rows[Row].Cells[16].Value = "";
+                                else
+                                    gridViewAppList.Rows[Row].Cells[16].Value = appData.P9;
+                            }
+                            Row++;
+                        }
+                    }
+                    else
+                    {
+                        // An unsupported version leaves the grid empty and returns false. The
+                        // caller still returns true for XML files.
+                        reader.Close();
+                        return (false);
+                    }
+                }
+                reader.Close();
+                return (retVal);
+            }
+            catch (System.Exception excpt)
+            {
+                Logger.log.Error("LoadXMLFile exception is : " + excpt.Message);
+            }
+            return (retVal);
+        }
+
+        #endregion Functions
+
+        #region File
+
+        /// <summary>
+        /// Returns true when the caller may continue, which is after a save or after No. Cancel, a
+        /// failed validation or a failed save returns false.
+        /// </summary>
+        public bool FileSaveChanges(System.Windows.Forms.DataGridView gridViewAppList)
+        {
+            try
+            {
+                string fileName = "";
+                string saveFileName = fileName;
+                string messageTxt = fileName;
+                if (currentFileName == fileName)
+                    saveFileName = "file";
+                else
+                    saveFileName = currentFileName;
+                messageTxt = "Save changes to \n" + saveFileName + "?";
+                System.Windows.Forms.DialogResult updateRetVal = System.Windows.Forms.MessageBox.Show(messageTxt, "Confirm", System.Windows.Forms.MessageBoxButtons.YesNoCancel, System.Windows.Forms.MessageBoxIcon.Question);
+                if (updateRetVal == System.Windows.Forms.DialogResult.Cancel)
+                    return (false);
+                else if (updateRetVal == System.Windows.Forms.DialogResult.Yes)
+                {
+                    if (ValidateDataGridViewCells(gridViewAppList))
+                    {
+                        fileName = currentFileName;
+                        if (TalFileSave(gridViewAppList, fileName) == true)
+                            return (true);
+                        else
+                            return (false);
+                    }
+                    else
+                        return (false);
+                }
+                else if (updateRetVal == System.Windows.Forms.DialogResult.No)
+                    return (true);
+                else
+                    return (true);
+            }
+            catch (System.Exception excpt)
+            {
+                Logger.log.Error("FileSaveChanges exception is : " + excpt.Message);
+            }
+            return (false);
+        }
+
+        /// <summary>
+        /// Clears the grid and then fills it from a .tal or .xml file. The extension test is
+        /// case-sensitive, so ".XML" is read as tab-separated text. The XML result is ignored and
+        /// counts as success.
+        /// </summary>
+        public bool LoadGarveTixTALFile(System.Windows.Forms.DataGridView gridViewAppList, string fileName)
+        {
+            int row_count;
+            int talVersionNo;
+            string[] sourceInfo = null;
+            string aLine = null;
+            int j;
+            System.IO.StreamReader myFile = null;
+            sourceInfo = null;
+            try
+            {
+                talVersionNo = 0;
+                row_count = 0;
+
+                aLine = "";
+                string fileExtensionStr = aLine;
+
+                if (gridViewAppList.Rows.Count > 0)
+                    gridViewAppList.Rows.Clear();
+                if (System.IO.File.Exists(fileName) == false)
+                    return (false);
+
+                fileExtensionStr = System.IO.Path.GetExtension(fileName);
+                if (fileExtensionStr == ".xml")
+                {
+                    LoadXMLFile(gridViewAppList, fileName);
+                    return (true);
+                }
+                myFile = null;
+                myFile = new System.IO.StreamReader(fileName);
+                if (myFile != null)
+                {
+                    while ((aLine = myFile.ReadLine()) != null)
+                    {
+                        // The version line may appear anywhere. Each occurrence is checked, and a
+                        // version outside 1 to 4 stops the load, leaving the rows read so far in
+                        // the grid.
+                        if (aLine.Contains("TAL Version:"))
+                        {
+                            talVersionNo = FindTALVersion(aLine);
+                            if (talVersionNo < 1 || talVersionNo > 4)
+                            {
+                                myFile.Close();
+                                return (false);
+                            }
+                            else
+                                continue;
+                        }
+                        char[] delimiter = { '\t' };
+                        // Each data line is: id, debug flag, name, file, protocol, restart count,
+                        // no-limit, log output, append, and then optionally port and P1 to P9.
+                        // Fields 0 and 1 are skipped. A line with fewer than 9 fields throws and
+                        // the load stops.
+                        sourceInfo = aLine.Split(delimiter);
+                        gridViewAppList.Rows.Add();
+                        gridViewAppList.Rows[row_count].Cells[0].Value = sourceInfo[2];
+                        gridViewAppList.Rows[row_count].Cells[1].Value = sourceInfo[3];
+                        gridViewAppList.Rows[row_count].Cells[2].Value = sourceInfo[4];
+                        gridViewAppList.Rows[row_count].Cells[3].Value = sourceInfo[5];
+                        if (sourceInfo[6] == "Y")
+                            gridViewAppList.Rows[row_count].Cells[4].Value = true;
+                        else
+                            gridViewAppList.Rows[row_count].Cells[4].Value = false;
+                        if (sourceInfo[7] == "Y")
+                            gridViewAppList.Rows[row_count].Cells[5].Value = "All events";
+                        else
+                            gridViewAppList.Rows[row_count].Cells[5].Value = "Errors Only";
+                        if (sourceInfo[8] == "Y")
+                            gridViewAppList.Rows[row_count].Cells[6].Value = true;
+                        else
+                            gridViewAppList.Rows[row_count].Cells[6].Value = false;
+                        if (sourceInfo.Length > 9)
+                        {
+                            int intVal;
+                            bool result = int.TryParse(sourceInfo[9], out intVal);
+                            if (result == false)
+                                gridViewAppList.Rows[row_count].Cells[7].Value = null;
+                            else
+                                gridViewAppList.Rows[row_count].Cells[7].Value = intVal;
+                        }
+                        j = 10;
+                        while (sourceInfo.Length > j)
+                        {
+                            // Field j goes to column j - 2, so field 10 fills P1 in column 8 and
+                            // field 18 fills P9 in column 16. Extra fields overflow the columns
+                            // and abort the load.
+                            gridViewAppList.Rows[row_count].Cells[j - 2].Value = sourceInfo[j];
+                            j++;
+                        }
+                        row_count++;
+                    }
+                    myFile.Close();
+                    return (true);
+                }
+            }
+            catch (System.Exception excpt)
+            {
+                Logger.log.Error("LoadGarveTixTALFile exception is : " + excpt.Message);
+            }
+            return (false);
+        }
+
+        /// <summary>
+        /// Filter index 2 preselects XML when the current file is .xml. currentFileName is updated
+        /// before the save, so it changes even if the write fails.
+        /// </summary>
+        public bool FileSaveAs(System.Windows.Forms.DataGridView gridViewAppList)
+        {
+            System.Windows.Forms.SaveFileDialog saveFileDialog1 = null;
+            try
+            {
+
+                if (!ValidateDataGridViewCells(gridViewAppList))
+                    return (false);
+
+                saveFileDialog1 = new System.Windows.Forms.SaveFileDialog();
+
+                string fnameStr;
+                string saveDisplayFname;
+
+                // Get current filename.
+                saveDisplayFname = currentFileName;
+                saveFileDialog1.FileName = System.IO.Path.GetFileName(saveDisplayFname);
+                if (System.IO.Path.GetExtension(currentFileName) == ".xml")
+                    saveFileDialog1.FilterIndex = 2;
+
+                saveFileDialog1.Filter = "GarveTix Application List File (*.tal)|*.tal|XML File (*.xml)|*.xml|All files (*.*)|*.*";
+
+                if (saveFileDialog1.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                {
+                    fnameStr = saveFileDialog1.FileName;
+                    currentFileName = fnameStr;
+                    return (TalFileSave(gridViewAppList, saveFileDialog1.FileName));
+                }
+            }
+            catch (System.Exception excpt)
+            {
+                Logger.log.Error("FileSaveAs exception is : " + excpt.Message);
+            }
+            return (false);
+        }
+
+        /// <summary>
+        /// Only the name (column 0) and file (column 1) are required. The first empty one is
+        /// selected and reported, and then the check stops. EndEdit commits any edit in progress
+        /// first, so the value being typed is checked too.
+        /// </summary>
+        public bool ValidateDataGridViewCells(System.Windows.Forms.DataGridView gridViewAppList)
+        {
+            int i = 0;
+            try
+            {
+                // 17 means no invalid cell, since valid column indexes are 0 to 16.
+                int cellIndex = 17;
+
+                gridViewAppList.EndEdit();
+                for (i = 0; i < (gridViewAppList.Rows.Count - 1); i++)
+                {
+                    if (gridViewAppList.Rows[i].Cells[0].Value == null || gridViewAppList.Rows[i].Cells[0].Value.ToString().Trim() == "")
+                        cellIndex = 0;
+
+                    if (cellIndex < 17)
+                    {
+                        // Highlight invalid cell.
+                        gridViewAppList.ClearSelection();
+                        gridViewAppList.Rows[i].Cells[cellIndex].Selected = true;
+
+                        System.Windows.Forms.MessageBox.Show("This field must have a value. TAL file has not been written to disk.",
+                            "Save File halted", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+                        return (false);
+                    }
+
+                    if (gridViewAppList.Rows[i].Cells[1].Value == null || gridViewAppList.Rows[i].Cells[1].Value.ToString().Trim() == "")
+                        cellIndex = 1;
+                    else
+                        cellIndex = 17;
+
+                    if (cellIndex < 17)
+                    {
+                        // Highlight invalid cell.
+                        gridViewAppList.ClearSelection();
+                        gridViewAppList.Rows[i].Cells[cellIndex].Selected = true;
+
+                        System.Windows.Forms.MessageBox.Show("This field must have a value. TAL file has not been written to disk.",
+                            "Save File halted", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+                        return (false);
+                    }
+                }
+                return (true);
+            }
+            catch (System.Exception excpt)
+            {
+                Logger.log.Error("ValidateDataGridViewCells exception is : " + excpt.Message);
+            }
+            return (false);
+        }
+
+        /// <summary>
+        /// Writes the grid as tab-separated text (any extension except ".xml") or as XML. An empty
+        /// fileName goes through Save As. A grid with no rows writes nothing and returns false.
+        /// </summary>
+        public bool TalFileSave(System.Windows.Forms.DataGridView gridViewAppList, string fileName)
+        {
+            string tabStr;
+            System.Xml.XmlTextWriter xmlfile = null;
+            xmlfile = null;
+            System.IO.StreamWriter writer = null;
+            string aLine = null;
+            string disStr = null;
+            string AppNameVal = null;
+            string FileNameVal = null;
+            string protocolStr = null;
+            string reStartCountStr = null;
+            string noLimitVal = null;
+            string writeToFileStr = null;
+            int maxCellIndex;
+            System.Windows.Forms.DataGridViewCheckBoxCell checkBoxCell;
+            System.Windows.Forms.DataGridViewComboBoxCell comboBoxCell;
+            System.Windows.Forms.DataGridViewCheckBoxCell chkCell;
+            System.Windows.Forms.DataGridViewComboBoxCell comboCell;
+            disStr = null;
+            AppNameVal = null;
+            FileNameVal = null;
+            protocolStr = null;
+            reStartCountStr = null;
+            noLimitVal = null;
+            writeToFileStr = null;
+            aLine = null;
+            chkCell = null;
+            checkBoxCell = null;
+            comboCell = null;
+            comboBoxCell = null;
+            try
+            {
+
+                if (fileName == "")
+                {
+                    if (FileSaveAs(gridViewAppList) == true)
+                        return (true);
+                    else
+                        return (false);
+                }
+
+                bool saveFileFormat = true;
+                if (System.IO.Path.GetExtension(fileName) == ".xml")
+                    saveFileFormat = false;
+
+                writer = null;
+                xmlfile = null;
+                if (gridViewAppList.Rows.Count > 0)
+                {
+                    // These values carry over between rows, so a null cell repeats the previous
+                    // row's value and not an empty one.
+                    aLine = "";
+                    AppNameVal = aLine;
+                    FileNameVal = aLine;
+                    protocolStr = aLine;
+                    reStartCountStr = aLine;
+                    noLimitVal = aLine;
+                    writeToFileStr = aLine;
+                    disStr = aLine;
+                    // Row ids start at 1001 and are written only as the leading field or the Id
+                    // attribute. Loading ignores them.
+                    int v4No = 1000;
+                    checkBoxCell = null;
+                    comboBoxCell = null;
+                    chkCell = null;
+                    comboCell = null;
+
+                    if (saveFileFormat == true)
+                    {
+                        writer = new System.IO.StreamWriter(fileName);
+                        writer.WriteLine("TAL Version: 004");
+                    }
+                    else
+                    {
+                        xmlfile = new System.Xml.XmlTextWriter(fileName, System.Text.Encoding.UTF8);
+                        // use indenting for readability
+                        xmlfile.Formatting = System.Xml.Formatting.Indented;
+                        xmlfile.WriteStartDocument();
+
+                        xmlfile.WriteStartElement("TAL");
+                        xmlfile.WriteAttributeString("VERSION", "004");
+                    }
+                    gridViewAppList.EndEdit();
+                    int row;
+                    for (row = 0; row < gridViewAppList.Rows.Count - 1; row++)
+                    {
+                        if (gridViewAppList.Rows[row].Cells[0].Value != null)
+                            AppNameVal = gridViewAppList.Rows[row].Cells[0].Value.ToString();
+                        if (gridViewAppList.Rows[row].Cells[1].Value != null)
+                            FileNameVal = gridViewAppList.Rows[row].Cells[1].Value.ToString();
+                        comboBoxCell = (System.Windows.Forms.DataGridViewComboBoxCell)gridViewAppList.Rows[row].Cells[2];
+                        if (comboBoxCell.Value != null)
+                            protocolStr = comboBoxCell.Value.ToString();
+                        if (gridViewAppList.Rows[row].Cells[3].Value != null)
+                            reStartCountStr = gridViewAppList.Rows[row].Cells[3].Value.ToString();
+                        chkCell = (System.Windows.Forms.DataGridViewCheckBoxCell)gridViewAppList.Rows[row].Cells[4];
+                        if (chkCell.Value != null)
+                        {
+                            if (System.Convert.ToBoolean(chkCell.Value) == true)
+                                noLimitVal = "Y";
+                            else
+                                noLimitVal = "N";
+                        }
+                        comboCell = (System.Windows.Forms.DataGridViewComboBoxCell)gridViewAppList.Rows[row].Cells[5];
+                        if (comboCell.Value != null)
+                        {
+                            if (comboCell.Value.ToString() == "All events")
+                                disStr = "Y";
+                            else
+                                disStr = "N";
+                        }
+                        checkBoxCell = (System.Windows.Forms.DataGridViewCheckBoxCell)gridViewAppList.Rows[row].Cells[6];
+                        if (checkBoxCell.Value != null)
+                        {
+                            if (System.Convert.ToBoolean(checkBoxCell.Value) == true)
+                                writeToFileStr = "Y";
+                            else
+                                writeToFileStr = "N";
+                        }
+
+                        if (saveFileFormat == true)
+                        {
+                            v4No++;
+                            tabStr = "\t";
+                            writer.Write(v4No + "\t" + "-ZA" + "\t" + AppNameVal
+                                + tabStr + FileNameVal + tabStr + protocolStr + tabStr +
+                                reStartCountStr + tabStr + noLimitVal + tabStr + disStr + tabStr + writeToFileStr);
+
+                        }
+                        else
+                        {
+                            xmlfile.WriteStartElement("Application");
+                            v4No++;
+                            xmlfile.WriteAttributeString("Id", System.Convert.ToString(v4No));
+                            xmlfile.WriteStartElement("Debug");
+                            xmlfile.WriteString("-ZA");
+                            xmlfile.WriteEndElement();
+                            xmlfile.WriteStartElement("AppName");
+                            xmlfile.WriteString(AppNameVal);
+                            xmlfile.WriteEndElement();
+                            xmlfile.WriteStartElement("FileName");
+                            xmlfile.WriteString(FileNameVal);
+                            xmlfile.WriteEndElement();
+                            xmlfile.WriteStartElement("Protocol");
+                            xmlfile.WriteString(protocolStr);
+                            xmlfile.WriteEndElement();
+                            xmlfile.WriteStartElement("ReStartCount");
+                            xmlfile.WriteString(reStartCountStr);
+                            xmlfile.WriteEndElement();
+                            xmlfile.WriteStartElement("NoLimit");
+                            xmlfile.WriteString(noLimitVal);
+                            xmlfile.WriteEndElement();
+                            xmlfile.WriteStartElement("LogOutput");
+                            xmlfile.WriteString(disStr);
+                            xmlfile.WriteEndElement();
+                            xmlfile.WriteStartElement("AppendToFile");
+                            xmlfile.WriteString(writeToFileStr);
+                            xmlfile.WriteEndElement();
+
+                            // Add port as last feild.
+                            if (gridViewAppList.Rows[row].Cells[7].Value != null)
+                                aLine = gridViewAppList.Rows[row].Cells[7].Value.ToString();
+                            else
+                                aLine = "";
+                            xmlfile.WriteStartElement("Port");
+                            xmlfile.WriteString(aLine);
+                            xmlfile.WriteEndElement();
+
+                            // XML always writes Port and all of P1 to P9, using empty text for
+                            // null cells.
+                            for (int cellIndex = 9; cellIndex <= 17; cellIndex++)
+                            {
+                                if (gridViewAppList.Rows[row].Cells[cellIndex - 1].Value != null)
+                                    aLine = gridViewAppList.Rows[row].Cells[cellIndex - 1].Value.ToString();
+                                else
+                                    aLine = "";
+                                xmlfile.WriteStartElement("P" + System.Convert.ToString(cellIndex - 8));
+                                xmlfile.WriteString(aLine);
+                                xmlfile.WriteEndElement();
+                            }
+                            xmlfile.WriteEndElement();
+                            continue;
+                        }
+                        // Trims trailing empty parameter cells. Columns from 7 through the last
+                        // non-null one are written, and a null in between becomes "(null)" so
+                        // later fields keep their position. If every column is null, the loop ends
+                        // at 7 and column 7 is still written.
+                        maxCellIndex = 17;            // Last port index
+                        while (maxCellIndex >= 8)
+                        {
+                            if (gridViewAppList.Rows[row].Cells[maxCellIndex - 1].Value != null)
+                                break;
+                            maxCellIndex--;
+                        }
+                        for (int cellIndex = 8; cellIndex <= maxCellIndex; cellIndex++)
+                        {
+                            if (gridViewAppList.Rows[row].Cells[cellIndex - 1].Value != null)
+                                aLine = gridViewAppList.Rows[row].Cells[cellIndex - 1].Value.ToString();
+                            else
+                                aLine = "(null)";
+                            writer.Write("\t" + aLine);
+                        }
+                        writer.WriteLine();
+                    }
+
+                    if (saveFileFormat == true)
+                    {
+                        writer.Close();
+                    }
+                    else
+                    {
+                        xmlfile.WriteEndElement();
+                        xmlfile.WriteEndDocument();
+                        xmlfile.Flush();
+                        xmlfile.Close();
+                    }
+                    return (true);
+                }
+            }
+            catch (System.Exception excpt)
+            {
+                Logger.log.Error("TalFileSave exception is : " + excpt.Message);
+            }
+            return (false);
+        }
+
+        #endregion File
+
+        #region Mru list and Window parameters stored in registry
+
+        /// <summary>
+        /// Reads from HKCU and falls back to HKLM when the key is missing. Only positive values
+        /// override the defaults. The int and string casts throw on a value of another type, which
+        /// is logged and ends the load early.
+        /// </summary>
+        public void LoadFromRegistry(string registryKeyName, System.Collections.Generic.List<string> mruListFiles, System.Windows.Forms.DataGridView gridViewAppList)
+        {
+            int intVal;
+            Microsoft.Win32.RegistryKey registry_key = null;
+            string valueNameStr = null;
+            int j;
+            string readStr;
+            Microsoft.Win32.RegistryKey register = null;
+            readStr = null;
+            register = null;
+            string fileStr = null;
+            int loop_count;
+            Microsoft.Win32.RegistryKey readKey;
+            try
+            {
+                if (registryKeyName != "")
+                {
+                    registry_key = Microsoft.Win32.Registry.CurrentUser.OpenSubKey(registryKeyName);
+                    if (registry_key == null)
+                    {
+                        registry_key = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(registryKeyName);
+                        if (registry_key == null)
+                            return;
+                    }
+
+                    valueNameStr = "";
+                    intVal = 0;
+                    intVal = (int)registry_key.GetValue("Height", 0);
+                    if (intVal > 0)
+                        appHeight = intVal;
+                    // Each missing value falls back to the value read before it, not to 0.
+                    intVal = (int)registry_key.GetValue("Width", intVal);
+                    if (intVal > 0)
+                        appWidth = intVal;
+                    intVal = (int)registry_key.GetValue("Top", intVal);
+                    if (intVal > 0)
+                        appTop = intVal;
+                    intVal = (int)registry_key.GetValue("Left", intVal);
+                    if (intVal > 0)
+                        appLeft = intVal;
+
+                    for (j = 1; j <= 17; j++)
+                    {
+                        valueNameStr = "ColWidth " + j;
+                        intVal = 0;
+                        intVal = (int)registry_key.GetValue(valueNameStr, 0);
+                        if (intVal > 0)
+                            gridViewAppList.Columns[j - 1].Width = intVal;
+                    }
+
+                    intVal = 0;
+                    intVal = (int)registry_key.GetValue("MRUListCount", 0);
+                    // A positive MRU count is capped at 20. Otherwise the count comes from HKLM,
+                    // and it stays 6 when the HKLM key is absent.
+                    if (intVal > 0)
+                    {
+                        mruListCount = intVal;
+                        if (intVal > 20)
+                            mruListCount = 20;
+                    }
+                    else
+                    {
+                        register = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(registryKeyName, Microsoft.Win32.RegistryKeyPermissionCheck.ReadSubTree);
+                        if (register != null)
+                        {
+                            intVal = (int)register.GetValue("MRUListCount", intVal);
+                            if (intVal > 0)
+                            {
+                                mruListCount = intVal;
+                                if (intVal > 20)
+                                    mruListCount = 20;
+
+                            }
+                            register.Close();
+                        }
+                        else
+                            mruListCount = 6;
+                    }
+
+                    for (loop_count = 1; loop_count <= mruListCount; loop_count++)
+                    {
+                        fileStr = "";
+                        valueNameStr = "FILEHISTORY " + loop_count;
+                        fileStr = (string)registry_key.GetValue(valueNameStr, fileStr);
+                        if (fileStr != "")
+                            mruListFiles.Add(fileStr);
+                    }
+                    // The HKLM file history is used only when the user key lists no files at all.
+                    if (mruListFiles.Count == 0)
+                    {
+                        readKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(registryKeyName);
+                        if (readKey != null)
+                        {
+                            for (loop_count = 1; loop_count <= mruListCount; loop_count++)
+                            {
+                                readStr = "";
+                                valueNameStr = "FILEHISTORY " + loop_count;
+                                readStr = (string)readKey.GetValue(valueNameStr, readStr);
+                                if (readStr != "")
+                                    mruListFiles.Add(readStr);
+                            }
+                            readKey.Close();
+                        }
+                    }
+                    registry_key.Close();
+                }
+            }
+            catch (System.Exception excpt)
+            {
+                Logger.log.Error("LoadFromRegistry exception is : " + excpt.Message);
+            }
+        }
+
+        /// <summary>
+        /// Always writes to HKCU. MRUListCount is written only when it is missing or not positive,
+        /// so a positive count already stored is kept. Old FILEHISTORY entries beyond the current
+        /// list count are not removed.
+        /// </summary>
+        public void SaveToRegistry(string registryKeyName, System.Collections.Generic.List<string> mruListFiles, System.Windows.Forms.DataGridView gridViewAppList)
+        {
+            Microsoft.Win32.RegistryKey registry_key;
+            int loop_count;
+            int i;
+            string valueNameStr = null;
+            registry_key = null;
+            int numOfFiles;
+            string tempDir;
+            System.Exception excpt = null;
+            try
+            {
+                tempDir = "";
+                valueNameStr = tempDir;
+                numOfFiles = 0;
+                if (registryKeyName != tempDir)
+                {
+                    registry_key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(registryKeyName);
+                    if (registry_key != null)
+                    {
+                        registry_key.SetValue("Height", appHeight);
+                        registry_key.SetValue("Width", appWidth);
+                        registry_key.SetValue("Top", appTop);
+                        registry_key.SetValue("Left", appLeft);
+                        for (i = 1; i <= 17; i++)
+                        {
+                            valueNameStr = "ColWidth " + i;
+                            registry_key.SetValue(valueNameStr, gridViewAppList.Columns[i - 1].Width);
+                        }
+                        for (loop_count = 1; loop_count <= mruListFiles.Count; loop_count++)
+                        {
+                            valueNameStr = "FILEHISTORY " + loop_count;
+                            registry_key.SetValue(valueNameStr, mruListFiles[loop_count - 1]);
+                        }
+                        numOfFiles = (int)registry_key.GetValue("MRUListCount", numOfFiles);
+                        if (numOfFiles <= 0)
+                        {
+                            int mruCount = mruListCount;
+                            registry_key.SetValue("MRUListCount", mruCount);
+                        }
+                    }
+                    registry_key.Close();
+                }
+            }
+            catch (System.Exception excpt2)
+            {
+                excpt = excpt2;
+                Logger.log.Error("SaveToRegistry exception is : " + excpt.Message);
+            }
+        }
+        #endregion Mru list and Window parameters stored in registry
+
+        #region Functions related to DataGridView control
+
+        /// <summary>
+        /// DataGridViewRow.Clone copies the row's layout and style but not its cell values, so the
+        /// values are copied one by one afterwards.
+        /// </summary>
+        public System.Windows.Forms.DataGridViewRow CloneRow(System.Windows.Forms.DataGridViewRow sourceRow)
+        {
+            int i;
+            System.Windows.Forms.DataGridViewRow aRow = null;
+            try
+            {
+                // Copy sourceRow
+                aRow = (System.Windows.Forms.DataGridViewRow)sourceRow.Clone();
+                // set new value
+                for (i = 0; i < sourceRow.Cells.Count; i++)
+                {
+                    aRow.Cells[i].Value = sourceRow.Cells[i].Value;
+                }
+            }
+            catch (System.Exception excpt)
+            {
+                Logger.log.Error("CloneRow exception is : " + excpt.Message);
+            }
+            return (aRow);
+        }
+
+        /// <summary>
+        /// Copies the single selected row noOfRows times and gives each copy a numbered name and,
+        /// when the source has a port, a port not yet used. Nothing happens unless exactly one row
+        /// is selected.
+        /// </summary>
+        public void ReplicateRows(System.Windows.Forms.DataGridView gridViewAppList, int rowIndex, int noOfRows, bool rowsAtEnd)
+        {
+            bool BoolExp = true;
+            string errStr;
+            uint nameLength;
+            int position;
+            string garveTixAppName;
+            int newRowIndex;
+            int lastRowIndex;
+            int maxPort;
+            uint pos;
+            int row;
+            int existPort;
+            System.Windows.Forms.DataGridViewRow viewRow = null;
+            int p, lineCopyNo, selPort;
+            System.Windows.Forms.DataGridViewRow dstView = null;
+            System.Windows.Forms.DataGridViewRow sourceRow;
+            string prevGarveTixAppName;
+            garveTixAppName = "";
+            errStr = garveTixAppName;
+            prevGarveTixAppName = garveTixAppName;
+            existPort = 0;
+            maxPort = 0;
+            int wEnd, appIndex;
+            bool find, numPresent;
+            lastRowIndex = rowIndex;
+            newRowIndex = 0;
+            position = 0;
+            nameLength = 0;
+            numPresent = false;
+            dstView = null;
+            lineCopyNo = 0;
+            try
+            {
+                if (gridViewAppList.SelectedRows.Count == 1)
+                {
+                    gridViewAppList.EndEdit();
+                    viewRow = gridViewAppList.SelectedRows[0];
+
+                    if (viewRow.Cells[0].Value != null)
+                    {
+                        errStr = viewRow.Cells[0].Value.ToString();
+                        if (errStr.Length > 0)
+                        {
+                            find = false;
+                            // Walks back from the last character over trailing digits to find
+                            // where the numeric suffix starts. Example: "Pump12" gives nameLength
+                            // 4, so the stem is "Pump". A name made only of digits stops at index
+                            // 0 with find set, and the stem becomes empty.
+                            nameLength = (uint)(errStr.Length) - 1u;
+                            while (Char.IsDigit(errStr[(int)nameLength]))
+                            {
+                                if (nameLength == 0)
+                                {
+                                    find = true;
+                                    break;
+                                }
+                                nameLength--;
+                            }
+                            if (!find)
+                                nameLength++;
+                        }
+                    }
+                    // If the selected name is null or empty, nameLength is still 0 here. Substring
+                    // then yields "" and every digits-only or empty name matches the stem.
+                    errStr = errStr.Substring(0, (int)nameLength);   // Get garvetix name.
+
+                    // Finds the highest numeric suffix among rows that share the stem, and
+                    // remembers that row in lastRowIndex. The count stops one short because the
+                    // last grid row is the new-row placeholder.
+                    for (row = 0; row < (gridViewAppList.RowCount - 1); row++)
+                    {
+                        if (gridViewAppList.Rows[row].Cells[0].Value != null)
+                            prevGarveTixAppName = gridViewAppList.Rows[row].Cells[0].Value.ToString();   // Get garvetix name.
+                        else
+                            prevGarveTixAppName = "";
+                        if (prevGarveTixAppName.Length > 0)
+                        {
+                            find = false;
+                            pos = 0;
+                            if (System.Convert.ToInt32(prevGarveTixAppName.Length) > 0)
+                            {
+                                pos = (uint)(prevGarveTixAppName.Length) - 1u;
+                                while (Char.IsDigit(prevGarveTixAppName[(int)pos]))
+                                {
+                                    if (pos == 0)
+                                    {
+                                        find = true;
+                                        break;
+                                    }
+                                    pos--;
+                                }
+                                if (!find)
+                                    pos++;
+                                prevGarveTixAppName = prevGarveTixAppName.Substring(0, (int)pos);
+                            }
+                            if (errStr == prevGarveTixAppName)
+                            {
+                                prevGarveTixAppName = gridViewAppList.Rows[row].Cells[0].Value.ToString();
+                                // Only names longer than the stem carry a number. A suffix that
+                                // fails to parse counts as 0 and never raises position.
+                                if ((uint)prevGarveTixAppName.Length > nameLength)
+                                {
+                                    appIndex = 0;
+                                    numPresent = true;
+                                    int.TryParse(prevGarveTixAppName.Substring((int)nameLength), out appIndex);
+                                    if (appIndex > position)
+                                    {
+                                        position = appIndex;
+                                        lastRowIndex = row;
+                                    }
+                                }
+                            }
+                        }
+                    }
+
+                    // Without any numbered sibling, numbering starts after 1, so the first copy
+                    // gets suffix 2.
+                    if (!numPresent)
+                        position = 1;
+
+                    wEnd = 0;
+                    if (viewRow.Cells[7].Value != null)
+                    {
+                        int.TryParse(viewRow.Cells[7].Value.ToString(), out wEnd);
+                    }
+                    if (wEnd > 0)
+                    {
+
+                        // Takes the largest port in the whole grid as the base for copies appended
+                        // at the end.
+                        for (int r = 0; r < (gridViewAppList.Rows.Count - 1); r++)
+                        {
+                            if (gridViewAppList.Rows[r].Cells[7].Value != null)
+                            {
+                                existPort = 0;
+                                int.TryParse(gridViewAppList.Rows[r].Cells[7].Value.ToString(), out existPort);
+                                maxPort = System.Math.Max(maxPort, existPort);
+                            }
+                        }
+                    }
+                    // Copies go right after the current row, or before the new-row placeholder
+                    // when appending at the end.
+                    if (rowsAtEnd == false)
+                        newRowIndex = gridViewAppList.CurrentRow.Index + 1;
+                    else
+                        newRowIndex = gridViewAppList.Rows.Count - 1;
+
+                    sourceRow = CloneRow(gridViewAppList.SelectedRows[0]);
+                    if (sourceRow.Cells[0].Value != null)
+                    {
+                        errStr = gridViewAppList.Rows[lastRowIndex].Cells[0].Value.ToString();   // Get garvetix name of last copied or selected row.
+
+                        if ((uint)errStr.Length > nameLength)
+                        {
+                            lineCopyNo = 0;
+                            // Counts zeros that directly follow the stripped stem so they stay
+                            // part of the prefix. Example: with stem "App" and last name "App007"
+                            // the loop stops at '7', lineCopyNo is 2 and the prefix becomes
+                            // "App00". If the name is all zeros after the stem the index runs past
+                            // the end and the exception is logged.
+                            while (errStr[(int)nameLength + lineCopyNo] == '0')
+                            {
+                                lineCopyNo++;
+                            }
+                        }
+                        nameLength = nameLength + (uint)lineCopyNo;
+                        errStr = errStr.Substring(0, (int)nameLength);  //Strip off number.
+                    }
+                    for (row = 0; row < noOfRows; row++)
+                    {
+                        if (rowsAtEnd == false)
+                        {
+                            // For an insert, the first pass strips the selected row's name. Later
+                            // passes strip the name given to the previous copy, so its zero
+                            // padding is measured again.
+                            if (garveTixAppName == "")
+                                errStr = viewRow.Cells[0].Value.ToString();   // Get garvetix name.
+                            else
+                                errStr = garveTixAppName;
+                            if ((uint)errStr.Length > nameLength)
+                            {
+                                lineCopyNo = 0;
+                                while (errStr[(int)nameLength + lineCopyNo] == '0')
+                                {
+                                    lineCopyNo++;
+                                }
+                            }
+                            nameLength = nameLength + (uint)lineCopyNo;
+                            errStr = errStr.Substring(0, (int)nameLength);  //Strip off number
+                        }
+
+                        p = 0;
+                        p = position;
+                        position++;
+                        // When the copy number gains a digit, one padding zero is dropped so the
+                        // total width stays the same. Example: prefix "App00", p = 9, position =
+                        // 10 gives "App010" and not "App0010".
+                        if (System.Convert.ToString(p).Length < System.Convert.ToString(position).Length && lineCopyNo > 0)
+                        {
+                            lineCopyNo--;
+                            nameLength--;
+                            errStr = errStr.Substring(0, (int)nameLength);  // Strip off number.
+
+                        }
+                        prevGarveTixAppName = errStr + System.Convert.ToString(position);
+                        dstView = CloneRow(sourceRow);
+                        // Only appended copies get the counter name here. Inserted copies are
+                        // named from the port further down, or keep the source name when no port
+                        // applies.
+                        if (rowsAtEnd == BoolExp)
+                            dstView.Cells[0].Value = prevGarveTixAppName;       // GarveTix name.
+
+                        // Ports are only assigned when the selected row has a positive port.
+                        // maxPort stays 0 otherwise, and the copies keep the source port value.
+                        if (maxPort > 0)        // Max port value.
+                        {
+                            if (rowsAtEnd == false)
+                            {
+                                // For an insert below the selected row the copy takes the first
+                                // free port above that row's port (wEnd), and the row name ends in
+                                // that port number rather than in the copy counter.
+                                maxPort = InsertPortValue(gridViewAppList, wEnd);
+                                selPort = 1;
+                                // selPort is 1, so this test asks whether the new port has more
+                                // than one digit. If it does, one padding zero is dropped from the
+                                // prefix before the port number is appended as the name suffix.
+                                if (System.Convert.ToString(selPort).Length < System.Convert.ToString(maxPort).Length && lineCopyNo > 0)
+                                {
+                                    lineCopyNo--;
+                                    nameLength--;
+                                    errStr = errStr.Substring(0, (int)nameLength); //Strip off number.        
+                                }
+                                dstView.Cells[0].Value = errStr + System.Convert.ToString(maxPort);
+                                garveTixAppName = errStr + System.Convert.ToString(maxPort);
+                            }
+                            else
+                            {
+                                // For copies appended at the end, each copy takes one more than
+                                // the highest port in the grid, so consecutive copies get
+                                // consecutive ports.
+                                maxPort = maxPort + 1;
+                            }
+                            dstView.Cells[7].Value = maxPort;      // Port number
+                        }
+                        // newRowIndex is advanced after each insert so the copies come out in
+                        // ascending order.
+                        gridViewAppList.Rows.Insert(newRowIndex, dstView);
+                        newRowIndex++;
+                    }
+                    gridViewAppList.Refresh();
+
+                }
+            }
+            catch (System.Exception excpt)
+            {
+                Logger.log.Error("ReplicateRows exception is : " + excpt.Message);
+            }
+        }
+
+        #endregion Functions related to DataGridView control
+    }
+}
