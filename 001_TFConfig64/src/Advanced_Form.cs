@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Drawing;
 using System.Windows.Forms;
+using Microsoft.Win32;
 
 namespace TFConfig64 {
     public partial class Advanced_Form : Form {
@@ -112,6 +113,28 @@ namespace TFConfig64 {
         }
 
         /// <summary>
+        /// Reads the two ports into the text boxes and the public results, so that the main
+        /// window keeps them even when this dialog is never shown. 5050 and 5051 when missing.
+        /// </summary>
+        private void ReadRegistry() {
+            newMonitorPort = 5050;
+            newMonitorHTTPPort = 5051;
+            try {
+                RegistryKey registry_key = Registry.LocalMachine.OpenSubKey(TFConfig_form.REGISTRY_KEY_VALUE);
+                if (registry_key != null) {
+                    newMonitorPort = (uint)(int)registry_key.GetValue("MonitorPort", 5050);
+                    newMonitorHTTPPort = (uint)(int)registry_key.GetValue("MonitorHTTPPort", 5051);
+                    registry_key.Close();
+                }
+            }
+            catch (Exception ex) {
+                BririTro.Logger.log.Error("Advanced_Form ReadRegistry exception is : " + ex.Message);
+            }
+            textboxMonitorPort.Text = newMonitorPort.ToString();
+            textboxMonitorHTTPPort.Text = newMonitorHTTPPort.ToString();
+        }
+
+        /// <summary>
         /// Activated fires every time the form regains focus, not only on first show, so the
         /// baseline is re-read from the text boxes each time and edits made before switching away
         /// become the new original values.
@@ -139,7 +162,7 @@ namespace TFConfig64 {
                 newMonitorPort = originalMonitorPort;
             }
             if (false == System.UInt32.TryParse(textboxMonitorHTTPPort.Text, out newMonitorHTTPPort)) {
-                newMonitorHTTPPort = originalMonitorHTTPPort + 1;
+                newMonitorHTTPPort = originalMonitorHTTPPort;
             }
             this.Close();
         }
@@ -147,7 +170,7 @@ namespace TFConfig64 {
         private void buttonCancel_Click(object sender, EventArgs e) {
             // Reset values
             newMonitorPort = originalMonitorPort;
-            newMonitorHTTPPort = originalMonitorHTTPPort + 1;
+            newMonitorHTTPPort = originalMonitorHTTPPort;
             textboxMonitorPort.Text = originalMonitorPort.ToString();
             textboxMonitorHTTPPort.Text = originalMonitorHTTPPort.ToString();
             this.Close();

@@ -439,7 +439,11 @@ namespace TFConfig64
 
         private void toolStripMenuItem1_Click(object sender, EventArgs e)
         {
-
+            String sHelpFile = Path.Combine(Application.StartupPath, BririTro.CConstants.HELP_FILE);
+            if (File.Exists(sHelpFile))
+                Help.ShowHelp(this, sHelpFile, HelpNavigator.Topic, BririTro.CConstants.HELP_TOPIC);
+            else
+                MessageBox.Show(BririTro.CConstants.HELP_ERR_MSG, BririTro.CConstants.HELP_ERR_MSG_CAPTION, MessageBoxButtons.OK, MessageBoxIcon.Error);
         }
 
         private void aboutToolStripMenuItem_Click(object sender, EventArgs e)
