@@ -82,6 +82,12 @@ namespace GarveTix.Tests
             }
         }
 
+        static object[] StoredPorts()
+        {
+            RegistryKey key = Registry.LocalMachine.OpenSubKey("SOFTWARE\\garviRio\\GarveTix");
+            return new[] { key.GetValue("MonitorPort"), key.GetValue("MonitorHTTPPort") };
+        }
+
         [Fact]
         public void AdvancedDialogKeepsTheStoredPortsOnCancelAndOnUnreadableText()
         {
@@ -95,16 +101,14 @@ namespace GarveTix.Tests
                 Advanced(form, "7000", "7001", "Cancel");
                 Click(form, "buttonOK");
             }
-            key = Registry.LocalMachine.OpenSubKey("SOFTWARE\\garviRio\\GarveTix");
-            Assert.Equal(new object[] { 6000, 6001 }, new[] { key.GetValue("MonitorPort"), key.GetValue("MonitorHTTPPort") });
+            Assert.Equal(new object[] { 6000, 6001 }, StoredPorts());
             using (TFConfig_form form = new TFConfig_form())
             {
                 form.Show();
                 Advanced(form, "7000", "port", "OK");
                 Click(form, "buttonOK");
             }
-            key = Registry.LocalMachine.OpenSubKey("SOFTWARE\\garviRio\\GarveTix");
-            Assert.Equal(new object[] { 7000, 6001 }, new[] { key.GetValue("MonitorPort"), key.GetValue("MonitorHTTPPort") });
+            Assert.Equal(new object[] { 7000, 6001 }, StoredPorts());
         }
 
         [Fact]
