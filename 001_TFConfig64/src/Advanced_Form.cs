@@ -113,8 +113,9 @@ namespace TFConfig64 {
         }
 
         /// <summary>
-        /// Reads the two ports into the text boxes and the public results, so that the main
-        /// window keeps them even when this dialog is never shown. 5050 and 5051 when missing.
+        /// Reads the two ports into the text boxes, the public results and the baseline, so that
+        /// the main window keeps them even when this dialog is never shown or activated. 5050 and
+        /// 5051 when missing.
         /// </summary>
         private void ReadRegistry() {
             newMonitorPort = 5050;
@@ -130,6 +131,8 @@ namespace TFConfig64 {
             catch (Exception ex) {
                 BririTro.Logger.log.Error("Advanced_Form ReadRegistry exception is : " + ex.Message);
             }
+            originalMonitorPort = newMonitorPort;
+            originalMonitorHTTPPort = newMonitorHTTPPort;
             textboxMonitorPort.Text = newMonitorPort.ToString();
             textboxMonitorHTTPPort.Text = newMonitorHTTPPort.ToString();
         }

@@ -1,5 +1,4 @@
 using System;
-using System.Reflection;
 using System.Windows.Forms;
 using BririTro;
 using Microsoft.Win32;
@@ -25,9 +24,6 @@ namespace GarveTix.Tests
         {
             Ui.Answering(() => Click(form, "buttonAdvanced"), dialog =>
             {
-                // Xvfb has no window manager to activate the dialog, so the test raises Activated
-                // as one would.
-                typeof(Form).GetMethod("OnActivated", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(dialog, new object[] { EventArgs.Empty });
                 Ui.Find<TextBox>(dialog, "textboxMonitorPort").Text = port;
                 Ui.Find<TextBox>(dialog, "textboxMonitorHTTPPort").Text = httpPort;
                 return Ui.Click(dialog, button);
