@@ -53,6 +53,30 @@ namespace GarveTix.Tests
             }
         }
 
+        [Fact]
+        public void AfterAFailedOpenSaveDoesNotWriteOverTheEarlierFile()
+        {
+            string gone = Ui.TempFile("gone.tal", TwoApps);
+            string fileName = Ui.TempFile("apps.tal", TwoApps);
+            using (GarveTix_Line_List_Editor window = new GarveTix_Line_List_Editor(gone))
+            {
+                window.Show();
+                window.Close();
+            }
+            using (GarveTix_Line_List_Editor window = new GarveTix_Line_List_Editor(fileName))
+            {
+                window.Show();
+                File.Delete(gone);
+                Ui.Menu(window, "fileToolStripMenuItem").DropDownItems.Cast<ToolStripItem>().First(i => gone.Equals(i.Tag)).PerformClick();
+                Assert.Equal(CConstants.APP_NAME, window.Text);
+
+                var captions = Ui.Answering(() => Ui.Menu(window, "saveToolStripMenuItem").PerformClick(), dialog => Ui.Click(dialog, "Cancel"));
+
+                Assert.Single(captions);
+                Assert.Equal(TwoApps, File.ReadAllText(fileName));
+            }
+        }
+
         static void Replicate(GarveTix_Line_List_Editor window, int row, string count, bool atEnd)
         {
             DataGridView grid = Grid(window);

@@ -372,7 +372,8 @@ namespace BririTro
 
         /// <summary>
         /// Unsaved edits go through FileSaveChanges first, and its false stops the open. A file
-        /// that loads becomes the current file and goes to the top of the recent files.
+        /// that loads becomes the current file and goes to the top of the recent files; after one
+        /// that fails, the window names no file, so Save goes through Save As.
         /// </summary>
         private void OpenFile(string fileName)
         {
@@ -387,6 +388,8 @@ namespace BririTro
                     recentFiles.RemoveRange(editor.MRUListCount, recentFiles.Count - editor.MRUListCount);
                 UpdateRecentFilesMenu();
             }
+            else
+                editor.CurrentFileName = "";
             gridChanged = false;
             UpdateTitle();
         }
