@@ -163,8 +163,10 @@ namespace BririTro
                         talVersionNo = 0;
                     if (talVersionNo >= 1 && talVersionNo <= 4)
                     {
+                        // A file without Application elements is an empty list.
+                        retVal = true;
                         talApplications = fileData.Application;
-                        for (int i = 0; i < talApplications.Length; i++)
+                        for (int i = 0; talApplications != null && i < talApplications.Length; i++)
                         {
                             appData = talApplications[i];
                             retVal = true;
@@ -266,8 +268,7 @@ namespace BririTro
                     }
                     else
                     {
-                        // An unsupported version leaves the grid empty and returns false. The
-                        // caller still returns true for XML files.
+                        // An unsupported version leaves the grid empty and returns false.
                         reader.Close();
                         return (false);
                     }
@@ -278,6 +279,9 @@ namespace BririTro
             catch (System.Exception excpt)
             {
                 Logger.log.Error("LoadXMLFile exception is : " + excpt.Message);
+                if (reader != null)
+                    reader.Close();
+                retVal = false;
             }
             return (retVal);
         }
@@ -332,8 +336,7 @@ namespace BririTro
 
         /// <summary>
         /// Clears the grid and then fills it from a .tal or .xml file. The extension test is
-        /// case-sensitive, so ".XML" is read as tab-separated text. The XML result is ignored and
-        /// counts as success.
+        /// case-sensitive, so ".XML" is read as tab-separated text.
         /// </summary>
         public bool LoadGarveTixTALFile(System.Windows.Forms.DataGridView gridViewAppList, string fileName)
         {
@@ -360,8 +363,7 @@ namespace BririTro
                 fileExtensionStr = System.IO.Path.GetExtension(fileName);
                 if (fileExtensionStr == ".xml")
                 {
-                    LoadXMLFile(gridViewAppList, fileName);
-                    return (true);
+                    return (LoadXMLFile(gridViewAppList, fileName));
                 }
                 myFile = null;
                 myFile = new System.IO.StreamReader(fileName);
@@ -421,7 +423,9 @@ namespace BririTro
                             // Field j goes to column j - 2, so field 10 fills P1 in column 8 and
                             // field 18 fills P9 in column 16. Extra fields overflow the columns
                             // and abort the load.
-                            gridViewAppList.Rows[row_count].Cells[j - 2].Value = sourceInfo[j];
+                            // "(null)" marks an empty parameter, written by TalFileSave.
+                            if (sourceInfo[j] != "(null)")
+                                gridViewAppList.Rows[row_count].Cells[j - 2].Value = sourceInfo[j];
                             j++;
                         }
                         row_count++;
@@ -433,6 +437,8 @@ namespace BririTro
             catch (System.Exception excpt)
             {
                 Logger.log.Error("LoadGarveTixTALFile exception is : " + excpt.Message);
+                if (myFile != null)
+                    myFile.Close();
             }
             return (false);
         }
@@ -586,8 +592,8 @@ namespace BririTro
                 xmlfile = null;
                 if (gridViewAppList.Rows.Count > 0)
                 {
-                    // These values carry over between rows, so a null cell repeats the previous
-                    // row's value and not an empty one.
+                    // A null protocol, restart count, flag or log output cell is written as an
+                    // empty value.
                     aLine = "";
                     AppNameVal = aLine;
                     FileNameVal = aLine;
@@ -630,8 +636,12 @@ namespace BririTro
                         comboBoxCell = (System.Windows.Forms.DataGridViewComboBoxCell)gridViewAppList.Rows[row].Cells[2];
                         if (comboBoxCell.Value != null)
                             protocolStr = comboBoxCell.Value.ToString();
+                        else
+                            protocolStr = "";
                         if (gridViewAppList.Rows[row].Cells[3].Value != null)
                             reStartCountStr = gridViewAppList.Rows[row].Cells[3].Value.ToString();
+                        else
+                            reStartCountStr = "";
                         chkCell = (System.Windows.Forms.DataGridViewCheckBoxCell)gridViewAppList.Rows[row].Cells[4];
                         if (chkCell.Value != null)
                         {
@@ -640,6 +650,8 @@ namespace BririTro
                             else
                                 noLimitVal = "N";
                         }
+                        else
+                            noLimitVal = "";
                         comboCell = (System.Windows.Forms.DataGridViewComboBoxCell)gridViewAppList.Rows[row].Cells[5];
                         if (comboCell.Value != null)
                         {
@@ -648,6 +660,8 @@ namespace BririTro
                             else
                                 disStr = "N";
                         }
+                        else
+                            disStr = "";
                         checkBoxCell = (System.Windows.Forms.DataGridViewCheckBoxCell)gridViewAppList.Rows[row].Cells[6];
                         if (checkBoxCell.Value != null)
                         {
@@ -656,6 +670,8 @@ namespace BririTro
                             else
                                 writeToFileStr = "N";
                         }
+                        else
+                            writeToFileStr = "";
 
                         if (saveFileFormat == true)
                         {
