@@ -1149,9 +1149,8 @@ namespace BririTro
                             // Counts zeros that directly follow the stripped stem so they stay
                             // part of the prefix. Example: with stem "App" and last name "App007"
                             // the loop stops at '7', lineCopyNo is 2 and the prefix becomes
-                            // "App00". If the name is all zeros after the stem the index runs past
-                            // the end and the exception is logged.
-                            while (errStr[(int)nameLength + lineCopyNo] == '0')
+                            // "App00". The last digit is never counted, so "App00" gives "App0".
+                            while ((int)nameLength + lineCopyNo < errStr.Length - 1 && errStr[(int)nameLength + lineCopyNo] == '0')
                             {
                                 lineCopyNo++;
                             }
@@ -1173,7 +1172,7 @@ namespace BririTro
                             if ((uint)errStr.Length > nameLength)
                             {
                                 lineCopyNo = 0;
-                                while (errStr[(int)nameLength + lineCopyNo] == '0')
+                                while ((int)nameLength + lineCopyNo < errStr.Length - 1 && errStr[(int)nameLength + lineCopyNo] == '0')
                                 {
                                     lineCopyNo++;
                                 }

@@ -114,7 +114,6 @@ namespace BririTro
             // 
             // replicateOk
             // 
-            this.replicateOk.DialogResult = System.Windows.Forms.DialogResult.OK;
             this.replicateOk.Location = new System.Drawing.Point(16, 107);
             this.replicateOk.Name = "replicateOk";
             this.replicateOk.Size = new System.Drawing.Size(65, 23);
@@ -173,11 +172,13 @@ namespace BririTro
                 {
                     addRowsAtEnd = false;
                 }
+                DialogResult = DialogResult.OK;
             }
             catch (Exception ex)
             {
                 numberOfRows = 0;
                 Logger.log.Error("replicateOk_Click exception is : " + ex.Message);
+                MessageBox.Show("Value must be a valid integer", "Replicate Row", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
         #endregion
