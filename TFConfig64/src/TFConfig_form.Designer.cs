@@ -40,7 +40,7 @@ namespace TFConfig64
         private System.Windows.Forms.Button buttonOK;
         private System.Windows.Forms.Button buttonCancel;
         private System.Windows.Forms.OpenFileDialog dlgOpen;
-        private System.Windows.Forms.ToolStripMenuItem toolStripMenuItem1;
+        private System.Windows.Forms.ToolStripMenuItem tfconfigHelpToolStripMenuItem;
         private System.Windows.Forms.FolderBrowserDialog dlgFolder;
         private System.ComponentModel.Container components;
 
@@ -53,7 +53,7 @@ namespace TFConfig64
             this.fileToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.exitToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.helpToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.toolStripMenuItem1 = new System.Windows.Forms.ToolStripMenuItem();
+            this.tfconfigHelpToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.aboutToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.labelTHardware = new System.Windows.Forms.Label();
             this.labelActiveTAL = new System.Windows.Forms.Label();
@@ -110,18 +110,18 @@ namespace TFConfig64
             // helpToolStripMenuItem 
             // 
             this.helpToolStripMenuItem.DropDownItems.AddRange(new System.Windows.Forms.ToolStripItem[] {
-            this.toolStripMenuItem1,
+            this.tfconfigHelpToolStripMenuItem,
             this.aboutToolStripMenuItem});
             this.helpToolStripMenuItem.Name = "helpToolStripMenuItem";
             this.helpToolStripMenuItem.Size = new System.Drawing.Size(44, 20);
             this.helpToolStripMenuItem.Text = "&Help";
             // 
-            // toolStripMenuItem1 
+            // tfconfigHelpToolStripMenuItem 
             // 
-            this.toolStripMenuItem1.Name = "toolStripMenuItem1";
-            this.toolStripMenuItem1.Size = new System.Drawing.Size(151, 22);
-            this.toolStripMenuItem1.Text = "TFConfig Help";
-            this.toolStripMenuItem1.Click += new System.EventHandler(this.toolStripMenuItem1_Click);
+            this.tfconfigHelpToolStripMenuItem.Name = "tfconfigHelpToolStripMenuItem";
+            this.tfconfigHelpToolStripMenuItem.Size = new System.Drawing.Size(151, 22);
+            this.tfconfigHelpToolStripMenuItem.Text = "TFConfig Help";
+            this.tfconfigHelpToolStripMenuItem.Click += new System.EventHandler(this.tfconfigHelpToolStripMenuItem_Click);
             // 
             // aboutToolStripMenuItem 
             // 
@@ -411,10 +411,9 @@ namespace TFConfig64
         {
             if (int.TryParse(textboxMaxLogFileSize.Text, out maxLogFileSize))
             {
-                int nMax = maxLogFileSize;
-                if (nMax > 0)
+                if (maxLogFileSize > 0)
                 {
-                    textboxMaxLogFileSize.Text = Convert.ToString(nMax);
+                    textboxMaxLogFileSize.Text = Convert.ToString(maxLogFileSize);
                     return;
                 }
             }
@@ -426,7 +425,7 @@ namespace TFConfig64
 
         private void checkboxUnlimitedLogFileSize_CheckedChanged(object sender, EventArgs e)
         {
-            textboxMaxLogFileSize.Enabled = (bool)(checkboxUnlimitedLogFileSize.Checked == false);
+            textboxMaxLogFileSize.Enabled = (checkboxUnlimitedLogFileSize.Checked == false);
             if (checkboxUnlimitedLogFileSize.Checked)
                 textboxMaxLogFileSize.Text = "Unlimited";
             else textboxMaxLogFileSize.Text = Convert.ToString(maxLogFileSize);
@@ -437,7 +436,7 @@ namespace TFConfig64
             this.Close();
         }
 
-        private void toolStripMenuItem1_Click(object sender, EventArgs e)
+        private void tfconfigHelpToolStripMenuItem_Click(object sender, EventArgs e)
         {
             String sHelpFile = Path.Combine(Application.StartupPath, BririTro.CConstants.HELP_FILE);
             if (File.Exists(sHelpFile))

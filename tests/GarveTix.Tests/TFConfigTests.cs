@@ -147,7 +147,7 @@ namespace GarveTix.Tests
         {
             using (TFConfig_form form = new TFConfig_form())
             {
-                var captions = Ui.Answering(() => Ui.Menu(form, "toolStripMenuItem1").PerformClick(), box => Ui.Click(box, "OK"));
+                var captions = Ui.Answering(() => Ui.Menu(form, "tfconfigHelpToolStripMenuItem").PerformClick(), box => Ui.Click(box, "OK"));
                 Assert.Equal(new[] { CConstants.HELP_ERR_MSG_CAPTION }, captions);
             }
         }
