@@ -74,11 +74,10 @@ namespace BririTro
             // Returns 1 for a line without the marker, the parsed version for 2 and up, and 0 for
             // a missing or unparsable number or a version below 2. Callers treat 1 to 4 as
             // readable. Example: "TAL Version: 004" gives 4.
-            bool BoolExp = true;
             int result = 0;
             try
             {
-                if (line.Contains("TAL Version:") == BoolExp)
+                if (line.Contains("TAL Version:"))
                 {
                     char[] delimiter = { ':' };
                     string[] sourceInfo = line.Split(delimiter);
@@ -135,20 +134,17 @@ namespace BririTro
         private bool LoadXMLFile(System.Windows.Forms.DataGridView gridViewAppList, string fileName)
         {
             TALApplication appData;
-            int Row;
+            int row;
             TAL fileData;
             int talVersionNo;
             TALApplication[] talApplications;
             System.Xml.XmlReader reader = null;
-            fileData = null;
-            talApplications = null;
-            appData = null;
             bool retVal = false;
 
             try
             {
                 int intVal = 0;
-                Row = 0;
+                row = 0;
 
                 reader = System.Xml.XmlReader.Create(fileName);
                 fileData = (TAL)xmlSer.Deserialize(reader);
@@ -169,101 +165,100 @@ namespace BririTro
                         for (int i = 0; talApplications != null && i < talApplications.Length; i++)
                         {
                             appData = talApplications[i];
-                            retVal = true;
-                            // Row follows the added rows only because the grid is cleared before
-                            // this method is called, so the new rows start at index 0.
+                            // row follows the added rows only because the grid is cleared before this
+                            // method is called, so the new rows start at index 0.
                             gridViewAppList.Rows.Add();
-                            gridViewAppList.Rows[Row].Cells[0].Value = appData.AppName;
-                            gridViewAppList.Rows[Row].Cells[1].Value = appData.FileName;
-                            gridViewAppList.Rows[Row].Cells[2].Value = appData.Protocol;
-                            gridViewAppList.Rows[Row].Cells[3].Value = appData.ReStartCount;
+                            gridViewAppList.Rows[row].Cells[0].Value = appData.AppName;
+                            gridViewAppList.Rows[row].Cells[1].Value = appData.FileName;
+                            gridViewAppList.Rows[row].Cells[2].Value = appData.Protocol;
+                            gridViewAppList.Rows[row].Cells[3].Value = appData.ReStartCount;
                             // Files store flags as "Y". Any other value, including a missing one,
                             // reads as false or "Errors Only".
                             if (appData.NoLimit == "Y")
-                                gridViewAppList.Rows[Row].Cells[4].Value = true;
+                                gridViewAppList.Rows[row].Cells[4].Value = true;
                             else
-                                gridViewAppList.Rows[Row].Cells[4].Value = false;
+                                gridViewAppList.Rows[row].Cells[4].Value = false;
                             if (appData.LogOutput == "Y")
-                                gridViewAppList.Rows[Row].Cells[5].Value = "All events";
+                                gridViewAppList.Rows[row].Cells[5].Value = "All events";
                             else
-                                gridViewAppList.Rows[Row].Cells[5].Value = "Errors Only";
+                                gridViewAppList.Rows[row].Cells[5].Value = "Errors Only";
                             if (appData.AppendToFile == "Y")
-                                gridViewAppList.Rows[Row].Cells[6].Value = true;
+                                gridViewAppList.Rows[row].Cells[6].Value = true;
                             else
-                                gridViewAppList.Rows[Row].Cells[6].Value = false;
+                                gridViewAppList.Rows[row].Cells[6].Value = false;
                             if (appData.Port != null)
                             {
                                 if (int.TryParse(appData.Port, out intVal) == false)
-                                    gridViewAppList.Rows[Row].Cells[7].Value = null;
+                                    gridViewAppList.Rows[row].Cells[7].Value = null;
                                 else
-                                    gridViewAppList.Rows[Row].Cells[7].Value = intVal;
+                                    gridViewAppList.Rows[row].Cells[7].Value = intVal;
                             }
                             if (appData.P1 != null)
                             {
                                 // "(null)" is the text-format marker for an empty parameter,
                                 // written by TalFileSave. It is shown as an empty cell.
                                 if (appData.P1 == "(null)")
-                                    gridViewAppList.Rows[Row].Cells[8].Value = "";
+                                    gridViewAppList.Rows[row].Cells[8].Value = "";
                                 else
-                                    gridViewAppList.Rows[Row].Cells[8].Value = appData.P1;
+                                    gridViewAppList.Rows[row].Cells[8].Value = appData.P1;
                             }
                             if (appData.P2 != null)
                             {
                                 if (appData.P2 == "(null)")
-                                    gridViewAppList.Rows[Row].Cells[9].Value = "";
+                                    gridViewAppList.Rows[row].Cells[9].Value = "";
                                 else
-                                    gridViewAppList.Rows[Row].Cells[9].Value = appData.P2;
+                                    gridViewAppList.Rows[row].Cells[9].Value = appData.P2;
                             }
                             if (appData.P3 != null)
                             {
                                 if (appData.P3 == "(null)")
-                                    gridViewAppList.Rows[Row].Cells[10].Value = "";
+                                    gridViewAppList.Rows[row].Cells[10].Value = "";
                                 else
-                                    gridViewAppList.Rows[Row].Cells[10].Value = appData.P3;
+                                    gridViewAppList.Rows[row].Cells[10].Value = appData.P3;
                             }
                             if (appData.P4 != null)
                             {
                                 if (appData.P4 == "(null)")
-                                    gridViewAppList.Rows[Row].Cells[11].Value = "";
+                                    gridViewAppList.Rows[row].Cells[11].Value = "";
                                 else
-                                    gridViewAppList.Rows[Row].Cells[11].Value = appData.P4;
+                                    gridViewAppList.Rows[row].Cells[11].Value = appData.P4;
                             }
                             if (appData.P5 != null)
                             {
                                 if (appData.P5 == "(null)")
-                                    gridViewAppList.Rows[Row].Cells[12].Value = "";
+                                    gridViewAppList.Rows[row].Cells[12].Value = "";
                                 else
-                                    gridViewAppList.Rows[Row].Cells[12].Value = appData.P5;
+                                    gridViewAppList.Rows[row].Cells[12].Value = appData.P5;
                             }
                             if (appData.P6 != null)
                             {
                                 if (appData.P6 == "(null)")
-                                    gridViewAppList.Rows[Row].Cells[13].Value = "";
+                                    gridViewAppList.Rows[row].Cells[13].Value = "";
                                 else
-                                    gridViewAppList.Rows[Row].Cells[13].Value = appData.P6;
+                                    gridViewAppList.Rows[row].Cells[13].Value = appData.P6;
                             }
                             if (appData.P7 != null)
                             {
                                 if (appData.P7 == "(null)")
-                                    gridViewAppList.Rows[Row].Cells[14].Value = "";
+                                    gridViewAppList.Rows[row].Cells[14].Value = "";
                                 else
-                                    gridViewAppList.Rows[Row].Cells[14].Value = appData.P7;
+                                    gridViewAppList.Rows[row].Cells[14].Value = appData.P7;
                             }
                             if (appData.P8 != null)
                             {
                                 if (appData.P8 == "(null)")
-                                    gridViewAppList.Rows[Row].Cells[15].Value = "";
+                                    gridViewAppList.Rows[row].Cells[15].Value = "";
                                 else
-                                    gridViewAppList.Rows[Row].Cells[15].Value = appData.P8;
+                                    gridViewAppList.Rows[row].Cells[15].Value = appData.P8;
                             }
                             if (appData.P9 != null)
                             {
                                 if (appData.P9 == "(null)")
-                                    gridViewAppList.Rows[Row].Cells[16].Value = "";
+                                    gridViewAppList.Rows[row].Cells[16].Value = "";
                                 else
-                                    gridViewAppList.Rows[Row].Cells[16].Value = appData.P9;
+                                    gridViewAppList.Rows[row].Cells[16].Value = appData.P9;
                             }
-                            Row++;
+                            row++;
                         }
                     }
                     else
@@ -298,10 +293,9 @@ namespace BririTro
         {
             try
             {
-                string fileName = "";
-                string saveFileName = fileName;
-                string messageTxt = fileName;
-                if (currentFileName == fileName)
+                string saveFileName;
+                string messageTxt;
+                if (currentFileName == "")
                     saveFileName = "file";
                 else
                     saveFileName = currentFileName;
@@ -313,8 +307,7 @@ namespace BririTro
                 {
                     if (ValidateDataGridViewCells(gridViewAppList))
                     {
-                        fileName = currentFileName;
-                        if (TalFileSave(gridViewAppList, fileName) == true)
+                        if (TalFileSave(gridViewAppList, currentFileName) == true)
                             return (true);
                         else
                             return (false);
@@ -346,14 +339,12 @@ namespace BririTro
             string aLine = null;
             int j;
             System.IO.StreamReader myFile = null;
-            sourceInfo = null;
             try
             {
                 talVersionNo = 0;
                 row_count = 0;
 
-                aLine = "";
-                string fileExtensionStr = aLine;
+                string fileExtensionStr;
 
                 if (gridViewAppList.Rows.Count > 0)
                     gridViewAppList.Rows.Clear();
@@ -365,7 +356,6 @@ namespace BririTro
                 {
                     return (LoadXMLFile(gridViewAppList, fileName));
                 }
-                myFile = null;
                 myFile = new System.IO.StreamReader(fileName);
                 if (myFile != null)
                 {
@@ -449,31 +439,24 @@ namespace BririTro
         /// </summary>
         public bool FileSaveAs(System.Windows.Forms.DataGridView gridViewAppList)
         {
-            System.Windows.Forms.SaveFileDialog saveFileDialog1 = null;
+            System.Windows.Forms.SaveFileDialog saveFileDialog = null;
             try
             {
-
                 if (!ValidateDataGridViewCells(gridViewAppList))
                     return (false);
 
-                saveFileDialog1 = new System.Windows.Forms.SaveFileDialog();
+                saveFileDialog = new System.Windows.Forms.SaveFileDialog();
 
-                string fnameStr;
-                string saveDisplayFname;
-
-                // Get current filename.
-                saveDisplayFname = currentFileName;
-                saveFileDialog1.FileName = System.IO.Path.GetFileName(saveDisplayFname);
+                saveFileDialog.FileName = System.IO.Path.GetFileName(currentFileName);
                 if (System.IO.Path.GetExtension(currentFileName) == ".xml")
-                    saveFileDialog1.FilterIndex = 2;
+                    saveFileDialog.FilterIndex = 2;
 
-                saveFileDialog1.Filter = "GarveTix Application List File (*.tal)|*.tal|XML File (*.xml)|*.xml|All files (*.*)|*.*";
+                saveFileDialog.Filter = "GarveTix Application List File (*.tal)|*.tal|XML File (*.xml)|*.xml|All files (*.*)|*.*";
 
-                if (saveFileDialog1.ShowDialog() == System.Windows.Forms.DialogResult.OK)
+                if (saveFileDialog.ShowDialog() == System.Windows.Forms.DialogResult.OK)
                 {
-                    fnameStr = saveFileDialog1.FileName;
-                    currentFileName = fnameStr;
-                    return (TalFileSave(gridViewAppList, saveFileDialog1.FileName));
+                    currentFileName = saveFileDialog.FileName;
+                    return (TalFileSave(gridViewAppList, saveFileDialog.FileName));
                 }
             }
             catch (System.Exception excpt)
@@ -544,12 +527,10 @@ namespace BririTro
         /// </summary>
         public bool TalFileSave(System.Windows.Forms.DataGridView gridViewAppList, string fileName)
         {
-            string tabStr;
             System.Xml.XmlTextWriter xmlfile = null;
-            xmlfile = null;
             System.IO.StreamWriter writer = null;
             string aLine = null;
-            string disStr = null;
+            string logOutputStr = null;
             string AppNameVal = null;
             string FileNameVal = null;
             string protocolStr = null;
@@ -557,25 +538,12 @@ namespace BririTro
             string noLimitVal = null;
             string writeToFileStr = null;
             int maxCellIndex;
-            System.Windows.Forms.DataGridViewCheckBoxCell checkBoxCell;
-            System.Windows.Forms.DataGridViewComboBoxCell comboBoxCell;
-            System.Windows.Forms.DataGridViewCheckBoxCell chkCell;
-            System.Windows.Forms.DataGridViewComboBoxCell comboCell;
-            disStr = null;
-            AppNameVal = null;
-            FileNameVal = null;
-            protocolStr = null;
-            reStartCountStr = null;
-            noLimitVal = null;
-            writeToFileStr = null;
-            aLine = null;
-            chkCell = null;
-            checkBoxCell = null;
-            comboCell = null;
-            comboBoxCell = null;
+            System.Windows.Forms.DataGridViewCheckBoxCell appendToFileCell;
+            System.Windows.Forms.DataGridViewComboBoxCell protocolCell;
+            System.Windows.Forms.DataGridViewCheckBoxCell noLimitCell;
+            System.Windows.Forms.DataGridViewComboBoxCell logOutputCell;
             try
             {
-
                 if (fileName == "")
                 {
                     if (FileSaveAs(gridViewAppList) == true)
@@ -584,33 +552,19 @@ namespace BririTro
                         return (false);
                 }
 
-                bool saveFileFormat = true;
+                bool saveAsText = true;
                 if (System.IO.Path.GetExtension(fileName) == ".xml")
-                    saveFileFormat = false;
+                    saveAsText = false;
 
-                writer = null;
-                xmlfile = null;
                 if (gridViewAppList.Rows.Count > 0)
                 {
-                    // A null protocol, restart count, flag or log output cell is written as an
-                    // empty value.
-                    aLine = "";
-                    AppNameVal = aLine;
-                    FileNameVal = aLine;
-                    protocolStr = aLine;
-                    reStartCountStr = aLine;
-                    noLimitVal = aLine;
-                    writeToFileStr = aLine;
-                    disStr = aLine;
+                    AppNameVal = "";
+                    FileNameVal = "";
                     // Row ids start at 1001 and are written only as the leading field or the Id
                     // attribute. Loading ignores them.
-                    int v4No = 1000;
-                    checkBoxCell = null;
-                    comboBoxCell = null;
-                    chkCell = null;
-                    comboCell = null;
+                    int appId = 1000;
 
-                    if (saveFileFormat == true)
+                    if (saveAsText == true)
                     {
                         writer = new System.IO.StreamWriter(fileName);
                         writer.WriteLine("TAL Version: 004");
@@ -633,39 +587,39 @@ namespace BririTro
                             AppNameVal = gridViewAppList.Rows[row].Cells[0].Value.ToString();
                         if (gridViewAppList.Rows[row].Cells[1].Value != null)
                             FileNameVal = gridViewAppList.Rows[row].Cells[1].Value.ToString();
-                        comboBoxCell = (System.Windows.Forms.DataGridViewComboBoxCell)gridViewAppList.Rows[row].Cells[2];
-                        if (comboBoxCell.Value != null)
-                            protocolStr = comboBoxCell.Value.ToString();
+                        protocolCell = (System.Windows.Forms.DataGridViewComboBoxCell)gridViewAppList.Rows[row].Cells[2];
+                        if (protocolCell.Value != null)
+                            protocolStr = protocolCell.Value.ToString();
                         else
                             protocolStr = "";
                         if (gridViewAppList.Rows[row].Cells[3].Value != null)
                             reStartCountStr = gridViewAppList.Rows[row].Cells[3].Value.ToString();
                         else
                             reStartCountStr = "";
-                        chkCell = (System.Windows.Forms.DataGridViewCheckBoxCell)gridViewAppList.Rows[row].Cells[4];
-                        if (chkCell.Value != null)
+                        noLimitCell = (System.Windows.Forms.DataGridViewCheckBoxCell)gridViewAppList.Rows[row].Cells[4];
+                        if (noLimitCell.Value != null)
                         {
-                            if (System.Convert.ToBoolean(chkCell.Value) == true)
+                            if (System.Convert.ToBoolean(noLimitCell.Value) == true)
                                 noLimitVal = "Y";
                             else
                                 noLimitVal = "N";
                         }
                         else
                             noLimitVal = "";
-                        comboCell = (System.Windows.Forms.DataGridViewComboBoxCell)gridViewAppList.Rows[row].Cells[5];
-                        if (comboCell.Value != null)
+                        logOutputCell = (System.Windows.Forms.DataGridViewComboBoxCell)gridViewAppList.Rows[row].Cells[5];
+                        if (logOutputCell.Value != null)
                         {
-                            if (comboCell.Value.ToString() == "All events")
-                                disStr = "Y";
+                            if (logOutputCell.Value.ToString() == "All events")
+                                logOutputStr = "Y";
                             else
-                                disStr = "N";
+                                logOutputStr = "N";
                         }
                         else
-                            disStr = "";
-                        checkBoxCell = (System.Windows.Forms.DataGridViewCheckBoxCell)gridViewAppList.Rows[row].Cells[6];
-                        if (checkBoxCell.Value != null)
+                            logOutputStr = "";
+                        appendToFileCell = (System.Windows.Forms.DataGridViewCheckBoxCell)gridViewAppList.Rows[row].Cells[6];
+                        if (appendToFileCell.Value != null)
                         {
-                            if (System.Convert.ToBoolean(checkBoxCell.Value) == true)
+                            if (System.Convert.ToBoolean(appendToFileCell.Value) == true)
                                 writeToFileStr = "Y";
                             else
                                 writeToFileStr = "N";
@@ -673,20 +627,19 @@ namespace BririTro
                         else
                             writeToFileStr = "";
 
-                        if (saveFileFormat == true)
+                        if (saveAsText == true)
                         {
-                            v4No++;
-                            tabStr = "\t";
-                            writer.Write(v4No + "\t" + "-ZA" + "\t" + AppNameVal
-                                + tabStr + FileNameVal + tabStr + protocolStr + tabStr +
-                                reStartCountStr + tabStr + noLimitVal + tabStr + disStr + tabStr + writeToFileStr);
+                            appId++;
+                            writer.Write(appId + "\t" + "-ZA" + "\t" + AppNameVal
+                                + "\t" + FileNameVal + "\t" + protocolStr + "\t" +
+                                reStartCountStr + "\t" + noLimitVal + "\t" + logOutputStr + "\t" + writeToFileStr);
 
                         }
                         else
                         {
                             xmlfile.WriteStartElement("Application");
-                            v4No++;
-                            xmlfile.WriteAttributeString("Id", System.Convert.ToString(v4No));
+                            appId++;
+                            xmlfile.WriteAttributeString("Id", System.Convert.ToString(appId));
                             xmlfile.WriteStartElement("Debug");
                             xmlfile.WriteString("-ZA");
                             xmlfile.WriteEndElement();
@@ -706,7 +659,7 @@ namespace BririTro
                             xmlfile.WriteString(noLimitVal);
                             xmlfile.WriteEndElement();
                             xmlfile.WriteStartElement("LogOutput");
-                            xmlfile.WriteString(disStr);
+                            xmlfile.WriteString(logOutputStr);
                             xmlfile.WriteEndElement();
                             xmlfile.WriteStartElement("AppendToFile");
                             xmlfile.WriteString(writeToFileStr);
@@ -758,7 +711,7 @@ namespace BririTro
                         writer.WriteLine();
                     }
 
-                    if (saveFileFormat == true)
+                    if (saveAsText == true)
                     {
                         writer.Close();
                     }
@@ -795,9 +748,7 @@ namespace BririTro
             string valueNameStr = null;
             int j;
             string readStr;
-            Microsoft.Win32.RegistryKey register = null;
-            readStr = null;
-            register = null;
+            Microsoft.Win32.RegistryKey machineKey = null;
             string fileStr = null;
             int loop_count;
             Microsoft.Win32.RegistryKey readKey;
@@ -813,8 +764,6 @@ namespace BririTro
                             return;
                     }
 
-                    valueNameStr = "";
-                    intVal = 0;
                     intVal = (int)registry_key.GetValue("Height", 0);
                     if (intVal > 0)
                         appHeight = intVal;
@@ -832,13 +781,11 @@ namespace BririTro
                     for (j = 1; j <= 17; j++)
                     {
                         valueNameStr = "ColWidth " + j;
-                        intVal = 0;
                         intVal = (int)registry_key.GetValue(valueNameStr, 0);
                         if (intVal > 0)
                             gridViewAppList.Columns[j - 1].Width = intVal;
                     }
 
-                    intVal = 0;
                     intVal = (int)registry_key.GetValue("MRUListCount", 0);
                     // A positive MRU count is capped at 20. Otherwise the count comes from HKLM,
                     // and it stays 6 when the HKLM key is absent.
@@ -850,10 +797,10 @@ namespace BririTro
                     }
                     else
                     {
-                        register = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(registryKeyName, Microsoft.Win32.RegistryKeyPermissionCheck.ReadSubTree);
-                        if (register != null)
+                        machineKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(registryKeyName, Microsoft.Win32.RegistryKeyPermissionCheck.ReadSubTree);
+                        if (machineKey != null)
                         {
-                            intVal = (int)register.GetValue("MRUListCount", intVal);
+                            intVal = (int)machineKey.GetValue("MRUListCount", intVal);
                             if (intVal > 0)
                             {
                                 mruListCount = intVal;
@@ -861,7 +808,7 @@ namespace BririTro
                                     mruListCount = 20;
 
                             }
-                            register.Close();
+                            machineKey.Close();
                         }
                         else
                             mruListCount = 6;
@@ -912,16 +859,11 @@ namespace BririTro
             int loop_count;
             int i;
             string valueNameStr = null;
-            registry_key = null;
-            int numOfFiles;
-            string tempDir;
-            System.Exception excpt = null;
+            int storedMruCount;
             try
             {
-                tempDir = "";
-                valueNameStr = tempDir;
-                numOfFiles = 0;
-                if (registryKeyName != tempDir)
+                storedMruCount = 0;
+                if (registryKeyName != "")
                 {
                     registry_key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(registryKeyName);
                     if (registry_key != null)
@@ -940,19 +882,17 @@ namespace BririTro
                             valueNameStr = "FILEHISTORY " + loop_count;
                             registry_key.SetValue(valueNameStr, mruListFiles[loop_count - 1]);
                         }
-                        numOfFiles = (int)registry_key.GetValue("MRUListCount", numOfFiles);
-                        if (numOfFiles <= 0)
+                        storedMruCount = (int)registry_key.GetValue("MRUListCount", storedMruCount);
+                        if (storedMruCount <= 0)
                         {
-                            int mruCount = mruListCount;
-                            registry_key.SetValue("MRUListCount", mruCount);
+                            registry_key.SetValue("MRUListCount", mruListCount);
                         }
                     }
                     registry_key.Close();
                 }
             }
-            catch (System.Exception excpt2)
+            catch (System.Exception excpt)
             {
-                excpt = excpt2;
                 Logger.log.Error("SaveToRegistry exception is : " + excpt.Message);
             }
         }
@@ -992,70 +932,67 @@ namespace BririTro
         /// </summary>
         public void ReplicateRows(System.Windows.Forms.DataGridView gridViewAppList, int rowIndex, int noOfRows, bool rowsAtEnd)
         {
-            bool BoolExp = true;
-            string errStr;
+            string namePrefix;
             uint nameLength;
             int position;
-            string garveTixAppName;
+            string insertedAppName;
             int newRowIndex;
             int lastRowIndex;
             int maxPort;
             uint pos;
             int row;
             int existPort;
-            System.Windows.Forms.DataGridViewRow viewRow = null;
-            int p, lineCopyNo, selPort;
-            System.Windows.Forms.DataGridViewRow dstView = null;
+            System.Windows.Forms.DataGridViewRow selectedRow = null;
+            int prevPosition, paddingZeros;
+            System.Windows.Forms.DataGridViewRow newRow = null;
             System.Windows.Forms.DataGridViewRow sourceRow;
-            string prevGarveTixAppName;
-            garveTixAppName = "";
-            errStr = garveTixAppName;
-            prevGarveTixAppName = garveTixAppName;
+            string rowAppName;
+            insertedAppName = "";
+            namePrefix = "";
             existPort = 0;
             maxPort = 0;
-            int wEnd, appIndex;
-            bool find, numPresent;
+            int selectedPort, appIndex;
+            bool allDigits, numPresent;
             lastRowIndex = rowIndex;
             newRowIndex = 0;
             position = 0;
             nameLength = 0;
             numPresent = false;
-            dstView = null;
-            lineCopyNo = 0;
+            paddingZeros = 0;
             try
             {
                 if (gridViewAppList.SelectedRows.Count == 1)
                 {
                     gridViewAppList.EndEdit();
-                    viewRow = gridViewAppList.SelectedRows[0];
+                    selectedRow = gridViewAppList.SelectedRows[0];
 
-                    if (viewRow.Cells[0].Value != null)
+                    if (selectedRow.Cells[0].Value != null)
                     {
-                        errStr = viewRow.Cells[0].Value.ToString();
-                        if (errStr.Length > 0)
+                        namePrefix = selectedRow.Cells[0].Value.ToString();
+                        if (namePrefix.Length > 0)
                         {
-                            find = false;
+                            allDigits = false;
                             // Walks back from the last character over trailing digits to find
                             // where the numeric suffix starts. Example: "Pump12" gives nameLength
                             // 4, so the stem is "Pump". A name made only of digits stops at index
-                            // 0 with find set, and the stem becomes empty.
-                            nameLength = (uint)(errStr.Length) - 1u;
-                            while (Char.IsDigit(errStr[(int)nameLength]))
+                            // 0 with allDigits set, and the stem becomes empty.
+                            nameLength = (uint)(namePrefix.Length) - 1u;
+                            while (Char.IsDigit(namePrefix[(int)nameLength]))
                             {
                                 if (nameLength == 0)
                                 {
-                                    find = true;
+                                    allDigits = true;
                                     break;
                                 }
                                 nameLength--;
                             }
-                            if (!find)
+                            if (!allDigits)
                                 nameLength++;
                         }
                     }
                     // If the selected name is null or empty, nameLength is still 0 here. Substring
                     // then yields "" and every digits-only or empty name matches the stem.
-                    errStr = errStr.Substring(0, (int)nameLength);   // Get garvetix name.
+                    namePrefix = namePrefix.Substring(0, (int)nameLength);   // Get garvetix name.
 
                     // Finds the highest numeric suffix among rows that share the stem, and
                     // remembers that row in lastRowIndex. The count stops one short because the
@@ -1063,39 +1000,39 @@ namespace BririTro
                     for (row = 0; row < (gridViewAppList.RowCount - 1); row++)
                     {
                         if (gridViewAppList.Rows[row].Cells[0].Value != null)
-                            prevGarveTixAppName = gridViewAppList.Rows[row].Cells[0].Value.ToString();   // Get garvetix name.
+                            rowAppName = gridViewAppList.Rows[row].Cells[0].Value.ToString();   // Get garvetix name.
                         else
-                            prevGarveTixAppName = "";
-                        if (prevGarveTixAppName.Length > 0)
+                            rowAppName = "";
+                        if (rowAppName.Length > 0)
                         {
-                            find = false;
+                            allDigits = false;
                             pos = 0;
-                            if (System.Convert.ToInt32(prevGarveTixAppName.Length) > 0)
+                            if (rowAppName.Length > 0)
                             {
-                                pos = (uint)(prevGarveTixAppName.Length) - 1u;
-                                while (Char.IsDigit(prevGarveTixAppName[(int)pos]))
+                                pos = (uint)(rowAppName.Length) - 1u;
+                                while (Char.IsDigit(rowAppName[(int)pos]))
                                 {
                                     if (pos == 0)
                                     {
-                                        find = true;
+                                        allDigits = true;
                                         break;
                                     }
                                     pos--;
                                 }
-                                if (!find)
+                                if (!allDigits)
                                     pos++;
-                                prevGarveTixAppName = prevGarveTixAppName.Substring(0, (int)pos);
+                                rowAppName = rowAppName.Substring(0, (int)pos);
                             }
-                            if (errStr == prevGarveTixAppName)
+                            if (namePrefix == rowAppName)
                             {
-                                prevGarveTixAppName = gridViewAppList.Rows[row].Cells[0].Value.ToString();
+                                rowAppName = gridViewAppList.Rows[row].Cells[0].Value.ToString();
                                 // Only names longer than the stem carry a number. A suffix that
                                 // fails to parse counts as 0 and never raises position.
-                                if ((uint)prevGarveTixAppName.Length > nameLength)
+                                if ((uint)rowAppName.Length > nameLength)
                                 {
                                     appIndex = 0;
                                     numPresent = true;
-                                    int.TryParse(prevGarveTixAppName.Substring((int)nameLength), out appIndex);
+                                    int.TryParse(rowAppName.Substring((int)nameLength), out appIndex);
                                     if (appIndex > position)
                                     {
                                         position = appIndex;
@@ -1111,12 +1048,12 @@ namespace BririTro
                     if (!numPresent)
                         position = 1;
 
-                    wEnd = 0;
-                    if (viewRow.Cells[7].Value != null)
+                    selectedPort = 0;
+                    if (selectedRow.Cells[7].Value != null)
                     {
-                        int.TryParse(viewRow.Cells[7].Value.ToString(), out wEnd);
+                        int.TryParse(selectedRow.Cells[7].Value.ToString(), out selectedPort);
                     }
-                    if (wEnd > 0)
+                    if (selectedPort > 0)
                     {
 
                         // Takes the largest port in the whole grid as the base for copies appended
@@ -1141,22 +1078,22 @@ namespace BririTro
                     sourceRow = CloneRow(gridViewAppList.SelectedRows[0]);
                     if (sourceRow.Cells[0].Value != null)
                     {
-                        errStr = gridViewAppList.Rows[lastRowIndex].Cells[0].Value.ToString();   // Get garvetix name of last copied or selected row.
+                        namePrefix = gridViewAppList.Rows[lastRowIndex].Cells[0].Value.ToString();   // Get garvetix name of last copied or selected row.
 
-                        if ((uint)errStr.Length > nameLength)
+                        if ((uint)namePrefix.Length > nameLength)
                         {
-                            lineCopyNo = 0;
+                            paddingZeros = 0;
                             // Counts zeros that directly follow the stripped stem so they stay
                             // part of the prefix. Example: with stem "App" and last name "App007"
-                            // the loop stops at '7', lineCopyNo is 2 and the prefix becomes
+                            // the loop stops at '7', paddingZeros is 2 and the prefix becomes
                             // "App00". The last digit is never counted, so "App00" gives "App0".
-                            while ((int)nameLength + lineCopyNo < errStr.Length - 1 && errStr[(int)nameLength + lineCopyNo] == '0')
+                            while ((int)nameLength + paddingZeros < namePrefix.Length - 1 && namePrefix[(int)nameLength + paddingZeros] == '0')
                             {
-                                lineCopyNo++;
+                                paddingZeros++;
                             }
                         }
-                        nameLength = nameLength + (uint)lineCopyNo;
-                        errStr = errStr.Substring(0, (int)nameLength);  //Strip off number.
+                        nameLength = nameLength + (uint)paddingZeros;
+                        namePrefix = namePrefix.Substring(0, (int)nameLength);  //Strip off number.
                     }
                     for (row = 0; row < noOfRows; row++)
                     {
@@ -1165,42 +1102,41 @@ namespace BririTro
                             // For an insert, the first pass strips the selected row's name. Later
                             // passes strip the name given to the previous copy, so its zero
                             // padding is measured again.
-                            if (garveTixAppName == "")
-                                errStr = viewRow.Cells[0].Value.ToString();   // Get garvetix name.
+                            if (insertedAppName == "")
+                                namePrefix = selectedRow.Cells[0].Value.ToString();   // Get garvetix name.
                             else
-                                errStr = garveTixAppName;
-                            if ((uint)errStr.Length > nameLength)
+                                namePrefix = insertedAppName;
+                            if ((uint)namePrefix.Length > nameLength)
                             {
-                                lineCopyNo = 0;
-                                while ((int)nameLength + lineCopyNo < errStr.Length - 1 && errStr[(int)nameLength + lineCopyNo] == '0')
+                                paddingZeros = 0;
+                                while ((int)nameLength + paddingZeros < namePrefix.Length - 1 && namePrefix[(int)nameLength + paddingZeros] == '0')
                                 {
-                                    lineCopyNo++;
+                                    paddingZeros++;
                                 }
                             }
-                            nameLength = nameLength + (uint)lineCopyNo;
-                            errStr = errStr.Substring(0, (int)nameLength);  //Strip off number
+                            nameLength = nameLength + (uint)paddingZeros;
+                            namePrefix = namePrefix.Substring(0, (int)nameLength);  //Strip off number
                         }
 
-                        p = 0;
-                        p = position;
+                        prevPosition = position;
                         position++;
                         // When the copy number gains a digit, one padding zero is dropped so the
-                        // total width stays the same. Example: prefix "App00", p = 9, position =
-                        // 10 gives "App010" and not "App0010".
-                        if (System.Convert.ToString(p).Length < System.Convert.ToString(position).Length && lineCopyNo > 0)
+                        // total width stays the same. Example: prefix "App00", prevPosition = 9,
+                        // position = 10 gives "App010" and not "App0010".
+                        if (System.Convert.ToString(prevPosition).Length < System.Convert.ToString(position).Length && paddingZeros > 0)
                         {
-                            lineCopyNo--;
+                            paddingZeros--;
                             nameLength--;
-                            errStr = errStr.Substring(0, (int)nameLength);  // Strip off number.
+                            namePrefix = namePrefix.Substring(0, (int)nameLength);  // Strip off number.
 
                         }
-                        prevGarveTixAppName = errStr + System.Convert.ToString(position);
-                        dstView = CloneRow(sourceRow);
+                        rowAppName = namePrefix + System.Convert.ToString(position);
+                        newRow = CloneRow(sourceRow);
                         // Only appended copies get the counter name here. Inserted copies are
                         // named from the port further down, or keep the source name when no port
                         // applies.
-                        if (rowsAtEnd == BoolExp)
-                            dstView.Cells[0].Value = prevGarveTixAppName;       // GarveTix name.
+                        if (rowsAtEnd == true)
+                            newRow.Cells[0].Value = rowAppName;       // GarveTix name.
 
                         // Ports are only assigned when the selected row has a positive port.
                         // maxPort stays 0 otherwise, and the copies keep the source port value.
@@ -1209,21 +1145,20 @@ namespace BririTro
                             if (rowsAtEnd == false)
                             {
                                 // For an insert below the selected row the copy takes the first
-                                // free port above that row's port (wEnd), and the row name ends in
-                                // that port number rather than in the copy counter.
-                                maxPort = InsertPortValue(gridViewAppList, wEnd);
-                                selPort = 1;
-                                // selPort is 1, so this test asks whether the new port has more
-                                // than one digit. If it does, one padding zero is dropped from the
-                                // prefix before the port number is appended as the name suffix.
-                                if (System.Convert.ToString(selPort).Length < System.Convert.ToString(maxPort).Length && lineCopyNo > 0)
+                                // free port above that row's port (selectedPort), and the row name ends
+                                // in that port number rather than in the copy counter.
+                                maxPort = InsertPortValue(gridViewAppList, selectedPort);
+                                // When the new port has more than one digit, one padding zero is
+                                // dropped from the prefix before the port number is appended as
+                                // the name suffix.
+                                if (System.Convert.ToString(maxPort).Length > 1 && paddingZeros > 0)
                                 {
-                                    lineCopyNo--;
+                                    paddingZeros--;
                                     nameLength--;
-                                    errStr = errStr.Substring(0, (int)nameLength); //Strip off number.        
+                                    namePrefix = namePrefix.Substring(0, (int)nameLength); //Strip off number.        
                                 }
-                                dstView.Cells[0].Value = errStr + System.Convert.ToString(maxPort);
-                                garveTixAppName = errStr + System.Convert.ToString(maxPort);
+                                newRow.Cells[0].Value = namePrefix + System.Convert.ToString(maxPort);
+                                insertedAppName = namePrefix + System.Convert.ToString(maxPort);
                             }
                             else
                             {
@@ -1232,11 +1167,11 @@ namespace BririTro
                                 // consecutive ports.
                                 maxPort = maxPort + 1;
                             }
-                            dstView.Cells[7].Value = maxPort;      // Port number
+                            newRow.Cells[7].Value = maxPort;      // Port number
                         }
                         // newRowIndex is advanced after each insert so the copies come out in
                         // ascending order.
-                        gridViewAppList.Rows.Insert(newRowIndex, dstView);
+                        gridViewAppList.Rows.Insert(newRowIndex, newRow);
                         newRowIndex++;
                     }
                     gridViewAppList.Refresh();
