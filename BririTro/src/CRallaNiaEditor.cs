@@ -22,7 +22,7 @@ namespace BririTro
             appWidth = 0;
             appTop = 0;
             appLeft = 0;
-            mruListCount = 20;
+            mruListCount = CConstants.MAX_MRULIST_VALUE;
             xmlSer = new System.Xml.Serialization.XmlSerializer(typeof(TAL));
         }
 
@@ -77,7 +77,7 @@ namespace BririTro
             int result = 0;
             try
             {
-                if (line.Contains("TAL Version:"))
+                if (line.Contains(CConstants.TAL_VERSION))
                 {
                     char[] delimiter = { ':' };
                     string[] sourceInfo = line.Split(delimiter);
@@ -174,15 +174,15 @@ namespace BririTro
                             gridViewAppList.Rows[row].Cells[3].Value = appData.ReStartCount;
                             // Files store flags as "Y". Any other value, including a missing one,
                             // reads as false or "Errors Only".
-                            if (appData.NoLimit == "Y")
+                            if (appData.NoLimit == CConstants.YES)
                                 gridViewAppList.Rows[row].Cells[4].Value = true;
                             else
                                 gridViewAppList.Rows[row].Cells[4].Value = false;
-                            if (appData.LogOutput == "Y")
-                                gridViewAppList.Rows[row].Cells[5].Value = "All events";
+                            if (appData.LogOutput == CConstants.YES)
+                                gridViewAppList.Rows[row].Cells[5].Value = CConstants.LOG_OUTPUT_EVENTS;
                             else
-                                gridViewAppList.Rows[row].Cells[5].Value = "Errors Only";
-                            if (appData.AppendToFile == "Y")
+                                gridViewAppList.Rows[row].Cells[5].Value = CConstants.LOG_OUTPUT_ERR_ONLY;
+                            if (appData.AppendToFile == CConstants.YES)
                                 gridViewAppList.Rows[row].Cells[6].Value = true;
                             else
                                 gridViewAppList.Rows[row].Cells[6].Value = false;
@@ -296,11 +296,11 @@ namespace BririTro
                 string saveFileName;
                 string messageTxt;
                 if (currentFileName == "")
-                    saveFileName = "file";
+                    saveFileName = CConstants.EMPTY_FILE_MSG;
                 else
                     saveFileName = currentFileName;
-                messageTxt = "Save changes to \n" + saveFileName + "?";
-                System.Windows.Forms.DialogResult updateRetVal = System.Windows.Forms.MessageBox.Show(messageTxt, "Confirm", System.Windows.Forms.MessageBoxButtons.YesNoCancel, System.Windows.Forms.MessageBoxIcon.Question);
+                messageTxt = CConstants.FILE_SAVE_CHANGE + saveFileName + CConstants.FILE_SAVE_QUESTION;
+                System.Windows.Forms.DialogResult updateRetVal = System.Windows.Forms.MessageBox.Show(messageTxt, CConstants.FILE_SAVE_CAPTION, System.Windows.Forms.MessageBoxButtons.YesNoCancel, System.Windows.Forms.MessageBoxIcon.Question);
                 if (updateRetVal == System.Windows.Forms.DialogResult.Cancel)
                     return (false);
                 else if (updateRetVal == System.Windows.Forms.DialogResult.Yes)
@@ -364,7 +364,7 @@ namespace BririTro
                         // The version line may appear anywhere. Each occurrence is checked, and a
                         // version outside 1 to 4 stops the load, leaving the rows read so far in
                         // the grid.
-                        if (aLine.Contains("TAL Version:"))
+                        if (aLine.Contains(CConstants.TAL_VERSION))
                         {
                             talVersionNo = FindTALVersion(aLine);
                             if (talVersionNo < 1 || talVersionNo > 4)
@@ -386,15 +386,15 @@ namespace BririTro
                         gridViewAppList.Rows[row_count].Cells[1].Value = sourceInfo[3];
                         gridViewAppList.Rows[row_count].Cells[2].Value = sourceInfo[4];
                         gridViewAppList.Rows[row_count].Cells[3].Value = sourceInfo[5];
-                        if (sourceInfo[6] == "Y")
+                        if (sourceInfo[6] == CConstants.YES)
                             gridViewAppList.Rows[row_count].Cells[4].Value = true;
                         else
                             gridViewAppList.Rows[row_count].Cells[4].Value = false;
-                        if (sourceInfo[7] == "Y")
-                            gridViewAppList.Rows[row_count].Cells[5].Value = "All events";
+                        if (sourceInfo[7] == CConstants.YES)
+                            gridViewAppList.Rows[row_count].Cells[5].Value = CConstants.LOG_OUTPUT_EVENTS;
                         else
-                            gridViewAppList.Rows[row_count].Cells[5].Value = "Errors Only";
-                        if (sourceInfo[8] == "Y")
+                            gridViewAppList.Rows[row_count].Cells[5].Value = CConstants.LOG_OUTPUT_ERR_ONLY;
+                        if (sourceInfo[8] == CConstants.YES)
                             gridViewAppList.Rows[row_count].Cells[6].Value = true;
                         else
                             gridViewAppList.Rows[row_count].Cells[6].Value = false;
@@ -491,8 +491,8 @@ namespace BririTro
                         gridViewAppList.ClearSelection();
                         gridViewAppList.Rows[i].Cells[cellIndex].Selected = true;
 
-                        System.Windows.Forms.MessageBox.Show("This field must have a value. TAL file has not been written to disk.",
-                            "Save File halted", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+                        System.Windows.Forms.MessageBox.Show(CConstants.INVALID_CELL_MSG,
+                            CConstants.INVALID_CELL_CAPTION, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
                         return (false);
                     }
 
@@ -507,8 +507,8 @@ namespace BririTro
                         gridViewAppList.ClearSelection();
                         gridViewAppList.Rows[i].Cells[cellIndex].Selected = true;
 
-                        System.Windows.Forms.MessageBox.Show("This field must have a value. TAL file has not been written to disk.",
-                            "Save File halted", System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
+                        System.Windows.Forms.MessageBox.Show(CConstants.INVALID_CELL_MSG,
+                            CConstants.INVALID_CELL_CAPTION, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Hand);
                         return (false);
                     }
                 }
@@ -567,7 +567,7 @@ namespace BririTro
                     if (saveAsText == true)
                     {
                         writer = new System.IO.StreamWriter(fileName);
-                        writer.WriteLine("TAL Version: 004");
+                        writer.WriteLine(CConstants.TAL_VERSION_NO);
                     }
                     else
                     {
@@ -576,8 +576,8 @@ namespace BririTro
                         xmlfile.Formatting = System.Xml.Formatting.Indented;
                         xmlfile.WriteStartDocument();
 
-                        xmlfile.WriteStartElement("TAL");
-                        xmlfile.WriteAttributeString("VERSION", "004");
+                        xmlfile.WriteStartElement(CConstants.XML_ROOT_ELEMENT);
+                        xmlfile.WriteAttributeString(CConstants.XML_VERSION_ATTR, CConstants.XML_VERSION_VALUE);
                     }
                     gridViewAppList.EndEdit();
                     int row;
@@ -600,19 +600,19 @@ namespace BririTro
                         if (noLimitCell.Value != null)
                         {
                             if (System.Convert.ToBoolean(noLimitCell.Value) == true)
-                                noLimitVal = "Y";
+                                noLimitVal = CConstants.YES;
                             else
-                                noLimitVal = "N";
+                                noLimitVal = CConstants.NO;
                         }
                         else
                             noLimitVal = "";
                         logOutputCell = (System.Windows.Forms.DataGridViewComboBoxCell)gridViewAppList.Rows[row].Cells[5];
                         if (logOutputCell.Value != null)
                         {
-                            if (logOutputCell.Value.ToString() == "All events")
-                                logOutputStr = "Y";
+                            if (logOutputCell.Value.ToString() == CConstants.LOG_OUTPUT_EVENTS)
+                                logOutputStr = CConstants.YES;
                             else
-                                logOutputStr = "N";
+                                logOutputStr = CConstants.NO;
                         }
                         else
                             logOutputStr = "";
@@ -620,9 +620,9 @@ namespace BririTro
                         if (appendToFileCell.Value != null)
                         {
                             if (System.Convert.ToBoolean(appendToFileCell.Value) == true)
-                                writeToFileStr = "Y";
+                                writeToFileStr = CConstants.YES;
                             else
-                                writeToFileStr = "N";
+                                writeToFileStr = CConstants.NO;
                         }
                         else
                             writeToFileStr = "";
@@ -630,38 +630,38 @@ namespace BririTro
                         if (saveAsText == true)
                         {
                             appId++;
-                            writer.Write(appId + "\t" + "-ZA" + "\t" + AppNameVal
+                            writer.Write(appId + "\t" + CConstants.XML_DEBUG_VALUE + "\t" + AppNameVal
                                 + "\t" + FileNameVal + "\t" + protocolStr + "\t" +
                                 reStartCountStr + "\t" + noLimitVal + "\t" + logOutputStr + "\t" + writeToFileStr);
 
                         }
                         else
                         {
-                            xmlfile.WriteStartElement("Application");
+                            xmlfile.WriteStartElement(CConstants.XML_APPLICATION);
                             appId++;
-                            xmlfile.WriteAttributeString("Id", System.Convert.ToString(appId));
-                            xmlfile.WriteStartElement("Debug");
-                            xmlfile.WriteString("-ZA");
+                            xmlfile.WriteAttributeString(CConstants.XML_APPID, System.Convert.ToString(appId));
+                            xmlfile.WriteStartElement(CConstants.XML_DEBUG_ELEMENT);
+                            xmlfile.WriteString(CConstants.XML_DEBUG_VALUE);
                             xmlfile.WriteEndElement();
-                            xmlfile.WriteStartElement("AppName");
+                            xmlfile.WriteStartElement(CConstants.XML_APPNAME_ELEMENT);
                             xmlfile.WriteString(AppNameVal);
                             xmlfile.WriteEndElement();
-                            xmlfile.WriteStartElement("FileName");
+                            xmlfile.WriteStartElement(CConstants.XML_FILENAME_ELEMENT);
                             xmlfile.WriteString(FileNameVal);
                             xmlfile.WriteEndElement();
-                            xmlfile.WriteStartElement("Protocol");
+                            xmlfile.WriteStartElement(CConstants.XML_PROTOCOL_ELEMENT);
                             xmlfile.WriteString(protocolStr);
                             xmlfile.WriteEndElement();
-                            xmlfile.WriteStartElement("ReStartCount");
+                            xmlfile.WriteStartElement(CConstants.XML_RESTART_ELEMENT);
                             xmlfile.WriteString(reStartCountStr);
                             xmlfile.WriteEndElement();
-                            xmlfile.WriteStartElement("NoLimit");
+                            xmlfile.WriteStartElement(CConstants.XML_NOLIMIT_ELEMENT);
                             xmlfile.WriteString(noLimitVal);
                             xmlfile.WriteEndElement();
-                            xmlfile.WriteStartElement("LogOutput");
+                            xmlfile.WriteStartElement(CConstants.XML_LOGOUTPUT_ELEMENT);
                             xmlfile.WriteString(logOutputStr);
                             xmlfile.WriteEndElement();
-                            xmlfile.WriteStartElement("AppendToFile");
+                            xmlfile.WriteStartElement(CConstants.XML_APPEND_ELEMENT);
                             xmlfile.WriteString(writeToFileStr);
                             xmlfile.WriteEndElement();
 
@@ -670,7 +670,7 @@ namespace BririTro
                                 aLine = gridViewAppList.Rows[row].Cells[7].Value.ToString();
                             else
                                 aLine = "";
-                            xmlfile.WriteStartElement("Port");
+                            xmlfile.WriteStartElement(CConstants.XML_PORT_ELEMENT);
                             xmlfile.WriteString(aLine);
                             xmlfile.WriteEndElement();
 
@@ -682,7 +682,7 @@ namespace BririTro
                                     aLine = gridViewAppList.Rows[row].Cells[cellIndex - 1].Value.ToString();
                                 else
                                     aLine = "";
-                                xmlfile.WriteStartElement("P" + System.Convert.ToString(cellIndex - 8));
+                                xmlfile.WriteStartElement(CConstants.XML_P_ELEMENT + System.Convert.ToString(cellIndex - 8));
                                 xmlfile.WriteString(aLine);
                                 xmlfile.WriteEndElement();
                             }
@@ -764,60 +764,60 @@ namespace BririTro
                             return;
                     }
 
-                    intVal = (int)registry_key.GetValue("Height", 0);
+                    intVal = (int)registry_key.GetValue(CConstants.DGV_HEIGHT, 0);
                     if (intVal > 0)
                         appHeight = intVal;
                     // Each missing value falls back to the value read before it, not to 0.
-                    intVal = (int)registry_key.GetValue("Width", intVal);
+                    intVal = (int)registry_key.GetValue(CConstants.DGV_WIDTH, intVal);
                     if (intVal > 0)
                         appWidth = intVal;
-                    intVal = (int)registry_key.GetValue("Top", intVal);
+                    intVal = (int)registry_key.GetValue(CConstants.DGV_TOP, intVal);
                     if (intVal > 0)
                         appTop = intVal;
-                    intVal = (int)registry_key.GetValue("Left", intVal);
+                    intVal = (int)registry_key.GetValue(CConstants.DGV_LEFT, intVal);
                     if (intVal > 0)
                         appLeft = intVal;
 
                     for (j = 1; j <= 17; j++)
                     {
-                        valueNameStr = "ColWidth " + j;
+                        valueNameStr = CConstants.COL_WIDTH + j;
                         intVal = (int)registry_key.GetValue(valueNameStr, 0);
                         if (intVal > 0)
                             gridViewAppList.Columns[j - 1].Width = intVal;
                     }
 
-                    intVal = (int)registry_key.GetValue("MRUListCount", 0);
+                    intVal = (int)registry_key.GetValue(CConstants.MRUListCount, 0);
                     // A positive MRU count is capped at 20. Otherwise the count comes from HKLM,
                     // and it stays 6 when the HKLM key is absent.
                     if (intVal > 0)
                     {
                         mruListCount = intVal;
-                        if (intVal > 20)
-                            mruListCount = 20;
+                        if (intVal > CConstants.MAX_MRULIST_VALUE)
+                            mruListCount = CConstants.MAX_MRULIST_VALUE;
                     }
                     else
                     {
                         machineKey = Microsoft.Win32.Registry.LocalMachine.OpenSubKey(registryKeyName, Microsoft.Win32.RegistryKeyPermissionCheck.ReadSubTree);
                         if (machineKey != null)
                         {
-                            intVal = (int)machineKey.GetValue("MRUListCount", intVal);
+                            intVal = (int)machineKey.GetValue(CConstants.MRUListCount, intVal);
                             if (intVal > 0)
                             {
                                 mruListCount = intVal;
-                                if (intVal > 20)
-                                    mruListCount = 20;
+                                if (intVal > CConstants.MAX_MRULIST_VALUE)
+                                    mruListCount = CConstants.MAX_MRULIST_VALUE;
 
                             }
                             machineKey.Close();
                         }
                         else
-                            mruListCount = 6;
+                            mruListCount = CConstants.DEFAULT_MRULIST_VALUE;
                     }
 
                     for (loop_count = 1; loop_count <= mruListCount; loop_count++)
                     {
                         fileStr = "";
-                        valueNameStr = "FILEHISTORY " + loop_count;
+                        valueNameStr = CConstants.FILE_HISTORY + loop_count;
                         fileStr = (string)registry_key.GetValue(valueNameStr, fileStr);
                         if (fileStr != "")
                             mruListFiles.Add(fileStr);
@@ -831,7 +831,7 @@ namespace BririTro
                             for (loop_count = 1; loop_count <= mruListCount; loop_count++)
                             {
                                 readStr = "";
-                                valueNameStr = "FILEHISTORY " + loop_count;
+                                valueNameStr = CConstants.FILE_HISTORY + loop_count;
                                 readStr = (string)readKey.GetValue(valueNameStr, readStr);
                                 if (readStr != "")
                                     mruListFiles.Add(readStr);
@@ -868,24 +868,24 @@ namespace BririTro
                     registry_key = Microsoft.Win32.Registry.CurrentUser.CreateSubKey(registryKeyName);
                     if (registry_key != null)
                     {
-                        registry_key.SetValue("Height", appHeight);
-                        registry_key.SetValue("Width", appWidth);
-                        registry_key.SetValue("Top", appTop);
-                        registry_key.SetValue("Left", appLeft);
+                        registry_key.SetValue(CConstants.DGV_HEIGHT, appHeight);
+                        registry_key.SetValue(CConstants.DGV_WIDTH, appWidth);
+                        registry_key.SetValue(CConstants.DGV_TOP, appTop);
+                        registry_key.SetValue(CConstants.DGV_LEFT, appLeft);
                         for (i = 1; i <= 17; i++)
                         {
-                            valueNameStr = "ColWidth " + i;
+                            valueNameStr = CConstants.COL_WIDTH + i;
                             registry_key.SetValue(valueNameStr, gridViewAppList.Columns[i - 1].Width);
                         }
                         for (loop_count = 1; loop_count <= mruListFiles.Count; loop_count++)
                         {
-                            valueNameStr = "FILEHISTORY " + loop_count;
+                            valueNameStr = CConstants.FILE_HISTORY + loop_count;
                             registry_key.SetValue(valueNameStr, mruListFiles[loop_count - 1]);
                         }
-                        storedMruCount = (int)registry_key.GetValue("MRUListCount", storedMruCount);
+                        storedMruCount = (int)registry_key.GetValue(CConstants.MRUListCount, storedMruCount);
                         if (storedMruCount <= 0)
                         {
-                            registry_key.SetValue("MRUListCount", mruListCount);
+                            registry_key.SetValue(CConstants.MRUListCount, mruListCount);
                         }
                     }
                     registry_key.Close();
